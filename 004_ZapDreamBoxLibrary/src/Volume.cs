@@ -1,0 +1,35 @@
+using System.Xml.Serialization;
+
+namespace ZapDreamBoxLibrary
+{
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlRootAttribute("e2volume")]
+    public class Volume
+    {
+        [System.Xml.Serialization.XmlElementAttribute("e2result")]
+        public string Result {get; set;}
+        
+        [System.Xml.Serialization.XmlElementAttribute("e2resulttext")]
+        public string ResultText {get; set;}
+        
+        [System.Xml.Serialization.XmlElementAttribute("e2current")]
+        public string Current {get; set;}
+        
+        [System.Xml.Serialization.XmlElementAttribute("e2ismuted")]
+        public string IsMuted {get; set;}
+
+        public string Error { get; set; }
+
+        public bool IsError
+        {
+            get
+            {
+                if (!string.IsNullOrEmpty(Error))
+                    return true;
+
+                return false;
+            }
+        }
+    }
+
+}
