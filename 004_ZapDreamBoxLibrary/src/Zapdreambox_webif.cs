@@ -114,6 +114,15 @@ namespace ZapDreamBoxLibrary
     }
 
     [System.Serializable]
+    public class e2nim
+    {
+        [XmlElement("e2name")]
+        public string Name { get; set; }
+        [XmlElement("e2type")]
+        public string Type { get; set; }
+    }
+
+    [System.Serializable]
     [XmlRoot("e2audiotracklist")]
     public class AudioTrackList
     {

@@ -1,0 +1,52 @@
+namespace ZapDreamBoxLibrary
+{
+    /// <summary>
+    /// Remote control keys; each value is the key's Linux input event code, sent as is.
+    /// </summary>
+    public enum EnumCommandKeys
+    {
+        Key0 = 11,
+        Key1 = 2,
+        Key2 = 3,
+        Key3 = 4,
+        Key4 = 5,
+        Key5 = 6,
+        Key6 = 7,
+        Key7 = 8,
+        Key8 = 9,
+        Key9 = 10,
+        Exit = 174,
+        Power = 116,
+        Menu = 139,
+        Up = 103,
+        Down = 108,
+        Left = 105,
+        Right = 106,
+        Ok = 352,
+        VolumeUp = 115,
+        VolumeDown = 114,
+        Mute = 113,
+        ChannelUp = 402,
+        ChannelDown = 403,
+        Info = 358,
+        Epg = 365,
+        Tv = 377,
+        Radio = 385,
+        Text = 388,
+        Audio = 392,
+        Video = 393,
+        Help = 138,
+        Red = 398,
+        Green = 399,
+        Yellow = 400,
+        Blue = 401,
+        Previous = 412,
+        Next = 407,
+        Rewind = 168,
+        Play = 207,
+        Pause = 119,
+        FastForward = 208,
+        Stop = 128,
+        Record = 167,
+    }
+}
