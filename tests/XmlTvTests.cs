@@ -12,7 +12,7 @@ namespace ZapDreamBox.Tests
         public void ReadsChannelsProgrammesCreditsAndRatings()
         {
             tv guide;
-            using (var reader = XmlReader.Create(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "small.xmltv.xml")))
+            using (var reader = XmlReader.Create(Path.Combine(StandIns.Bin, "data", "small.xmltv.xml")))
             {
                 guide = (tv)new XmlSerializer(typeof(tv)).Deserialize(reader);
             }

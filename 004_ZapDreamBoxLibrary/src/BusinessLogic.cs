@@ -249,6 +249,7 @@ namespace ZapDreamBoxLibrary
             {
                 using (WebClient webClient = new WebClient())
                 {
+                    webClient.Credentials = new NetworkCredential(_dreamBox.Login, _dreamBox.Password);
                     var bytes = await webClient.DownloadDataTaskAsync(url);
                     using (var ms = new MemoryStream(bytes))
                     {
@@ -268,6 +269,7 @@ namespace ZapDreamBoxLibrary
                         _dreamBox.Port, width, format.ToString(), (int) mode == 0 ? "" : mode == ImageMode.Osd ? "&o=" : "&v=");
                     using (WebClient webClient = new WebClient())
                     {
+                        webClient.Credentials = new NetworkCredential(_dreamBox.Login, _dreamBox.Password);
                         using (var ms = new MemoryStream(webClient.DownloadData(url)))
                         {
                             img = new Bitmap(ms);
@@ -696,7 +698,7 @@ namespace ZapDreamBoxLibrary
                 StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default);
                 // Splits on both CR and LF with empty entries removed, so CRLF and LF listings
                 // both work.
-                var fileList = reader.ReadToEnd().Split(Environment.NewLine.ToCharArray(),
+                var fileList = reader.ReadToEnd().Split(new[] { '\r', '\n' },
                     StringSplitOptions.RemoveEmptyEntries);
                 files.AddRange(fileList);
                 reader.Close();
@@ -711,8 +713,8 @@ namespace ZapDreamBoxLibrary
 
         /// <summary>
         /// Maps a local-style path to the remote directory by removing its root and turning
-        /// backslashes into slashes. Example: "C:\media\hdd\a.ts" becomes directory "media/hdd/"
-        /// and name "a.ts".
+        /// backslashes into slashes. Example: "C:\media\hdd\a.ts" (or "/media/hdd/a.ts") becomes
+        /// directory "media/hdd/" and name "a.ts".
         /// </summary>
         public bool DeleteFileByFtp(string fileName)
         {
@@ -721,7 +723,7 @@ namespace ZapDreamBoxLibrary
             FileInfo fi = new FileInfo(fileName);
             if (fi.DirectoryName != null && fi.Directory != null)
             {
-                path = fi.DirectoryName.Replace(fi.Directory.Root.Name, "").Replace(@"\", "/") + "/";
+                path = fi.DirectoryName.Substring(fi.Directory.Root.Name.Length).Replace(@"\", "/") + "/";
             }
             fileName = fi.Name;
 

@@ -59,8 +59,7 @@ namespace ZapDreamBoxLibrary
         public string Disabled { get; set; }
 
         /// <summary>
-        /// Seconds since 1970 as text. Compare compares this value as a string, and DateStart
-        /// parses it as a number.
+        /// Seconds since 1970 as text. Compare and DateStart parse it as a number.
         /// </summary>
         [System.Xml.Serialization.XmlElementAttribute("e2timebegin")]
         public string TimeBegin { get; set; }

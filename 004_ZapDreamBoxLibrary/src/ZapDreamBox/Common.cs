@@ -154,14 +154,12 @@ namespace ZapDreamBox
 
         public static Event ConvertDataRowToEpg(tvProgramme p)
         {
-            // Converts the programme's DateTime ticks to seconds since 0001-01-01, not since 1970.
-            var startDate = TimeSpan.FromTicks(p.StartDate.Ticks).TotalSeconds;
-            var stopDate = TimeSpan.FromTicks(p.StopDate.Ticks).TotalSeconds -
+            // Start is in seconds since 1970 (UTC) and Duration in seconds, as the receiver's events.
+            var startDate = (p.StartDate.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds;
+            var stopDate = (p.StopDate.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds -
                            startDate;
 
-            // Formats a double with a TimeSpan pattern; for a double the custom format treats the
-            // letters as literals, so the result is not hours and minutes.
-            var duration = stopDate.ToString("hh\\:mm");
+            var duration = stopDate.ToString();
 
             return new Event
             {
@@ -183,23 +181,21 @@ namespace ZapDreamBox
             {
                 foreach (var timer in timers.Timers)
                 {
-                    // Start, Duration and the timer bounds are strings, so this compares text
-                    // ordinally, and Start + Duration concatenates rather than adds. With "100"
-                    // and "30" the right-hand side is "10030".
-                    if (epg.Start.CompareTo(timer.TimeBegin) >= 0 &&
-                        (epg.Start + epg.Duration).CompareTo(timer.TimeEnd) <= 0)
+                    // Start, Duration and the timer bounds are seconds held as text, so they are
+                    // compared as numbers.
+                    var start = Convert.ToInt64(epg.Start);
+                    var end = start + Convert.ToInt64(epg.Duration);
+                    if (start >= Convert.ToInt64(timer.TimeBegin) && end <= Convert.ToInt64(timer.TimeEnd))
                     {
                         res = 0;
                     }
 
-                    if (epg.Start.CompareTo(timer.TimeBegin) < 0 &&
-                        (epg.Start + epg.Duration).CompareTo(timer.TimeBegin) > 0)
+                    if (start < Convert.ToInt64(timer.TimeBegin) && end > Convert.ToInt64(timer.TimeBegin))
                     {
                         res = -1;
                     }
 
-                    if (epg.Start.CompareTo(timer.TimeEnd) < 0 &&
-                        (epg.Start + epg.Duration).CompareTo(timer.TimeEnd) > 0)
+                    if (start < Convert.ToInt64(timer.TimeEnd) && end > Convert.ToInt64(timer.TimeEnd))
                     {
                         res = 1;
                     }

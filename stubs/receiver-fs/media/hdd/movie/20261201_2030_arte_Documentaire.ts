@@ -1,0 +1,1 @@
+recording stand-in: not a video
