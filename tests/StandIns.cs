@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using ReceiverStub;
 using ZapDreamBoxLibrary;
 
@@ -113,6 +114,48 @@ namespace ZapDreamBox.Tests
         {
             _server.Kill();
             _server.WaitForExit();
+        }
+    }
+}
+
+namespace ZapDreamBox.Tests
+{
+    /// <summary>
+    /// The folder of the program run in the test host (Application.StartupPath): its data and
+    /// Logos folders and the unknown channel file, emptied for a test and removed after it.
+    /// </summary>
+    public sealed class ProgramFolder : IDisposable
+    {
+        public static readonly string Data = Path.Combine(Application.StartupPath, "data");
+
+        public ProgramFolder()
+        {
+            Dispose();
+            Directory.CreateDirectory(Data);
+        }
+
+        public static void Logos(params string[] names)
+        {
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Logos"));
+            foreach (var name in names)
+            {
+                using (var image = new System.Drawing.Bitmap(24, 24))
+                {
+                    image.Save(Path.Combine(Application.StartupPath, "Logos", name));
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var folder in new[] { Data, Path.Combine(Application.StartupPath, "Logos") })
+            {
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
+            }
+            File.Delete(Path.Combine(Application.StartupPath, "GuideTv_UnknowChannel.txt"));
         }
     }
 }

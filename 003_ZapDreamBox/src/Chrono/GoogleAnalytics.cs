@@ -1,5 +1,8 @@
 using GoogleAnalyticsTracker.Core;
+using System;
 using System.Net.Http;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 
 namespace Chrono
 {
@@ -14,5 +17,26 @@ namespace Chrono
     {
         AppEvent,
         UserAction
+    }
+
+    public static class MyGoogleAnalytics
+    {
+        /// <summary>
+        /// Hands a screen view to analytics. A failure is ignored, so the window that sends it
+        /// opens whatever the send does.
+        /// </summary>
+        public static async Task SendView(string screenName)
+        {
+            try
+            {
+                using (var tracker = new Tracker(Application.ProductName))
+                {
+                    await tracker.TrackScreenviewAsync(screenName);
+                }
+            }
+            catch (Exception)
+            {
+            }
+        }
     }
 }

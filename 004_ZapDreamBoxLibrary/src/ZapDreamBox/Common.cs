@@ -242,11 +242,11 @@ namespace ZapDreamBox
 
         public static string GetStartupPath()
         {
-            // CodeBase is a file URI. GetDirectoryName turns it into "file:\C:\..." and the prefix
-            // is stripped to leave a plain path.
+            // CodeBase is a file URI. GetDirectoryName turns it into "file:\C:\..." (or "file:/dir"
+            // on Linux) and the prefix is stripped to leave a plain path.
             var fileName = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
             if (!string.IsNullOrEmpty(fileName))
-                fileName = fileName.Replace("file:\\", "");
+                fileName = fileName.Replace("file:\\", "").Replace("file:", "");
 
             return fileName;
         }

@@ -1,0 +1,129 @@
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace ZapDreamBox.Tests
+{
+    /// <summary>
+    /// Drives the program's real windows as a user would: each runs on its own STA thread with
+    /// its own message loop, and the test sets controls and raises handlers through Invoke.
+    /// </summary>
+    public static class Ui
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        public static ApplicationSettingsBase Settings =>
+            (ApplicationSettingsBase)typeof(frmAllEPG).Assembly.GetType("ZapDreamBox.Properties.Settings").GetProperty("Default").GetValue(null);
+
+        public static Thread Start(Action action)
+        {
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception ex)
+                {
+                    // A window's failure is seen by the test that waits for it; this says why.
+                    Console.WriteLine(ex);
+                }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return thread;
+        }
+
+        /// <summary>
+        /// Shows the form made by create on a thread of its own and returns it once it is shown.
+        /// </summary>
+        public static T Show<T>(Func<T> create) where T : Form
+        {
+            T form = null;
+            Start(() =>
+            {
+                form = create();
+                Application.Run(form);
+            });
+            WaitFor(() => form != null && form.IsHandleCreated && form.Visible);
+            return form;
+        }
+
+        public static void WaitFor(Func<bool> condition, int seconds = 30)
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                {
+                    throw new TimeoutException("Waited in vain for the window");
+                }
+                Thread.Sleep(50);
+            }
+        }
+
+        public static T Form<T>(int seconds = 30) where T : Form
+        {
+            T form = null;
+            WaitFor(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible)) != null, seconds);
+            return form;
+        }
+
+        public static Form[] OpenForms()
+        {
+            try
+            {
+                return Application.OpenForms.Cast<Form>().ToArray();
+            }
+            catch (InvalidOperationException)
+            {
+                return new Form[0];
+            }
+        }
+
+        /// <summary>
+        /// Waits for a message box whose text holds part, clicks the button of result, and returns
+        /// the whole text.
+        /// </summary>
+        public static string Answer(string part, DialogResult result, int seconds = 30)
+        {
+            Form box = null;
+            string text = null;
+            WaitFor(() => (box = OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible &&
+                (text = (string)Field(f, "msgbox_text")).Contains(part))) != null, seconds);
+            On(box, () => box.Controls.OfType<Button>().First(b => b.Text == result.ToString()).PerformClick());
+            return text;
+        }
+
+        public static void On(Control control, Action action)
+        {
+            control.Invoke(action);
+        }
+
+        public static T On<T>(Control control, Func<T> func)
+        {
+            return (T)control.Invoke(func);
+        }
+
+        public static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, Private).GetValue(target);
+        }
+
+        public static T Control<T>(object form, string name)
+        {
+            return (T)Field(form, name);
+        }
+
+        /// <summary>
+        /// Raises a form's own event handler, on its thread.
+        /// </summary>
+        public static void Raise(Form form, string handler, EventArgs e = null)
+        {
+            On(form, () => form.GetType().GetMethod(handler, Private).Invoke(form, new object[] { form, e ?? EventArgs.Empty }));
+        }
+    }
+}
