@@ -16,7 +16,7 @@ namespace ZapDreamBox.Tests
     /// </summary>
     public class ProgramTests
     {
-        public static Thread RunMain()
+        public static ManualResetEvent RunMain()
         {
             var main = typeof(frmAllEPG).Assembly.GetType("ZapDreamBox.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             return Ui.Start(() => main.Invoke(null, null));
@@ -47,7 +47,7 @@ namespace ZapDreamBox.Tests
                 Assert.Equal(3, Ui.On(guide, () => Ui.Control<ListView>(guide, "listEPG").SmallImageList.Images.Count));
 
                 Ui.On(guide, () => Ui.Control<ToolStripMenuItem>(guide, "quitToolStripMenuItem").PerformClick());
-                Assert.True(main.Join(10000));
+                Assert.True(main.WaitOne(10000));
             }
         }
 
@@ -62,7 +62,7 @@ namespace ZapDreamBox.Tests
                 var network = Ui.Form<frmNetwork>();
                 Ui.On(network, () => network.Close());
                 Assert.Contains("Invalid URI", Ui.Answer("Error", DialogResult.OK));
-                Assert.True(main.Join(10000));
+                Assert.True(main.WaitOne(10000));
             }
         }
 

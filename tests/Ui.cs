@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Configuration;
 using System.Linq;
 using System.Reflection;
@@ -8,8 +9,8 @@ using System.Windows.Forms;
 namespace ZapDreamBox.Tests
 {
     /// <summary>
-    /// Drives the program's real windows as a user would: each runs on its own STA thread with
-    /// its own message loop, and the test sets controls and raises handlers through Invoke.
+    /// Drives the program's real windows as a user would: they run on one STA thread with their
+    /// own message loops, and the test sets controls and raises handlers through Invoke.
     /// </summary>
     public static class Ui
     {
@@ -18,9 +19,34 @@ namespace ZapDreamBox.Tests
         public static ApplicationSettingsBase Settings =>
             (ApplicationSettingsBase)typeof(frmAllEPG).Assembly.GetType("ZapDreamBox.Properties.Settings").GetProperty("Default").GetValue(null);
 
-        public static Thread Start(Action action)
+        private static readonly BlockingCollection<Action> Work = StartThread();
+
+        /// <summary>
+        /// Mono's WinForms posts every await's continuation to the first thread that had windows,
+        /// so all windows run on that one STA thread, one piece of work after another.
+        /// </summary>
+        private static BlockingCollection<Action> StartThread()
         {
+            var work = new BlockingCollection<Action>();
             var thread = new Thread(() =>
+            {
+                foreach (var action in work.GetConsumingEnumerable())
+                {
+                    action();
+                }
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return work;
+        }
+
+        /// <summary>
+        /// Runs action on the window thread; the returned event is set when it has ended.
+        /// </summary>
+        public static ManualResetEvent Start(Action action)
+        {
+            var done = new ManualResetEvent(false);
+            Work.Add(() =>
             {
                 try
                 {
@@ -31,10 +57,9 @@ namespace ZapDreamBox.Tests
                     // A window's failure is seen by the test that waits for it; this says why.
                     Console.WriteLine(ex);
                 }
-            }) { IsBackground = true };
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            return thread;
+                done.Set();
+            });
+            return done;
         }
 
         /// <summary>
@@ -63,6 +88,26 @@ namespace ZapDreamBox.Tests
                 }
                 Thread.Sleep(50);
             }
+        }
+
+        /// <summary>
+        /// Waits until state stays the same for a second: the window has finished its work.
+        /// </summary>
+        public static void Settle(Func<string> state)
+        {
+            var last = state();
+            var since = DateTime.Now;
+            WaitFor(() =>
+            {
+                Thread.Sleep(100);
+                var now = state();
+                if (now != last)
+                {
+                    last = now;
+                    since = DateTime.Now;
+                }
+                return DateTime.Now - since > TimeSpan.FromSeconds(1);
+            });
         }
 
         public static T Form<T>(int seconds = 30) where T : Form
@@ -119,11 +164,12 @@ namespace ZapDreamBox.Tests
         }
 
         /// <summary>
-        /// Raises a form's own event handler, on its thread.
+        /// Raises a form's own event handler on its thread, without waiting: a handler may open a
+        /// message box that the test then answers.
         /// </summary>
         public static void Raise(Form form, string handler, EventArgs e = null)
         {
-            On(form, () => form.GetType().GetMethod(handler, Private).Invoke(form, new object[] { form, e ?? EventArgs.Empty }));
+            form.BeginInvoke((Action)(() => form.GetType().GetMethod(handler, Private).Invoke(form, new object[] { form, e ?? EventArgs.Empty })));
         }
     }
 }

@@ -755,7 +755,7 @@ namespace ZapDreamBox
         {
             StartWatch();
             bool askToDownloadAgain = false;
-            string path = Path.Combine(Application.StartupPath, "Data");
+            string path = Path.Combine(Application.StartupPath, "data");
             string fileName = "";
             try
             {
@@ -830,6 +830,7 @@ namespace ZapDreamBox
                     string finalFile = Path.Combine(Path.Combine(Application.StartupPath, "data"), "Complet.xml");
                     string tempFile = Path.Combine(Path.Combine(Application.StartupPath, "data"), "Complet2.xml");
                     string zipFile = Path.Combine(Path.Combine(Application.StartupPath, "data"), "Complet.zip");
+                    Directory.CreateDirectory(Path.GetDirectoryName(zipFile));
 
                     await Log("Trying to download file from url: " + url);
 
@@ -902,7 +903,6 @@ namespace ZapDreamBox
                 if (epg?.DreamBoxChannel?.Service?.ServiceReference != null)
                 {
                     DateTime utc = new DateTime(1970, 1, 1).ToLocalTime();
-                    utc = utc.AddHours(utc.Hour);
 
                     var business = new BusinessLogic(_dreamBox);
                     var dreamboxEvent = new Event();
