@@ -23,7 +23,7 @@ namespace ZapDreamBox.Tests
         /// <summary>
         /// The two stand-ins, the program folder, and the guide window once opened.
         /// </summary>
-        private sealed class GuideRun : IDisposable
+        internal sealed class GuideRun : IDisposable
         {
             public readonly ReceiverRun Receiver = new ReceiverRun();
             public readonly ProgramFolder Folder = new ProgramFolder();

@@ -26,6 +26,9 @@ namespace ZapDreamBox.Tests
         {
             Ui.Settings["IpDreambox"] = credential.IPAddress;
             Ui.Settings["PortDreamBox"] = credential.Port;
+            Ui.Settings["UserName"] = credential.Login;
+            Ui.Settings["Password"] = credential.Password;
+            Ui.Settings["Scheme"] = credential.Scheme;
         }
 
         [Fact]
@@ -54,14 +57,32 @@ namespace ZapDreamBox.Tests
         [Fact]
         public void StartOpensTheNetworkSettingsWhenTheReceiverCannotBeReached()
         {
+            using (var run = new ReceiverRun())
             using (new ProgramFolder())
             {
                 UseReceiver(new DreamBoxCredential { IPAddress = "" });
                 var main = RunMain();
-
                 var network = Ui.Form<frmNetwork>();
                 Ui.On(network, () => network.Close());
                 Assert.Contains("Invalid URI", Ui.Answer("Error", DialogResult.OK));
+                Assert.True(main.WaitOne(10000));
+
+                main = RunMain();
+                network = Ui.Form<frmNetwork>();
+                Ui.On(network, () =>
+                {
+                    Ui.Control<TextBox>(network, "txtIp").Text = "127.0.0.1";
+                    Ui.Control<TextBox>(network, "txtPortDreamBox").Text = run.Credential.Port.ToString();
+                    Ui.Control<TextBox>(network, "txtVLCPath").Text = "/bin/sh";
+                    Ui.Control<Button>(network, "btnOk").PerformClick();
+                });
+                var guide = Ui.Form<frmAllEPG>();
+                Ui.Answer("complete XmlTv file", DialogResult.No);
+                Assert.Equal(7, ((ServiceList)Ui.Field(guide, "_channels")).Services.Count);
+                Ui.Settings.Reload();
+                Assert.Equal(run.Credential.Port, Ui.Settings["PortDreamBox"]);
+                Assert.Equal("127.0.0.1", Ui.Settings["IpDreambox"]);
+                Ui.On(guide, () => Ui.Control<ToolStripMenuItem>(guide, "quitToolStripMenuItem").PerformClick());
                 Assert.True(main.WaitOne(10000));
             }
         }

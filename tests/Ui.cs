@@ -84,7 +84,8 @@ namespace ZapDreamBox.Tests
             {
                 if (DateTime.Now > end)
                 {
-                    throw new TimeoutException("Waited in vain for the window");
+                    throw new TimeoutException("Waited in vain; windows open: " +
+                        string.Join(", ", OpenForms().Select(f => f.GetType().Name + " '" + f.Text + "'" + (f.Visible ? "" : " hidden"))));
                 }
                 Thread.Sleep(50);
             }
@@ -110,10 +111,10 @@ namespace ZapDreamBox.Tests
             });
         }
 
-        public static T Form<T>(int seconds = 30) where T : Form
+        public static T Form<T>(Func<T, bool> match = null) where T : Form
         {
             T form = null;
-            WaitFor(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible)) != null, seconds);
+            WaitFor(() => (form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && (match == null || match(f)))) != null);
             return form;
         }
 
