@@ -47,6 +47,8 @@ namespace ZapDreamBox.Tests
                 Ui.WaitFor(() => run.Receiver.Client.GetTimerList().Result.Timers.Count == 1);
                 Assert.Equal("Documentaire nature", run.Receiver.Client.GetTimerList().Result.Timers.Single().Name);
                 Ui.On(window, () => window.Close());
+                // The guide is ended only once the dialog's own loop is over, or that loop takes the quit.
+                Ui.WaitFor(() => !Ui.On(run.Form, () => window.Modal));
             }
         }
 

@@ -64,6 +64,9 @@ namespace SoftUpdate
             bool flag = false;
             try
             {
+                // Under Mono a WCF call made while the window's synchronization context is
+                // current now and then never returns.
+                SynchronizationContext.SetSynchronizationContext(null);
                 WebServiceVersionSoapClient client = new WebServiceVersionSoapClient();
                 int num = client.GetVersion(this.softName);
                 string versionString = client.GetVersionString(this.softName);
@@ -91,6 +94,7 @@ namespace SoftUpdate
 
         private void DownloadFiles()
         {
+            SynchronizationContext.SetSynchronizationContext(null);
             WebServiceVersionSoapClient client = new WebServiceVersionSoapClient();
             DataSet updateXmlFile = client.GetUpdateXmlFile(this.softName);
             if ((updateXmlFile != null) && (updateXmlFile.Tables.Count > 0))
@@ -109,7 +113,7 @@ namespace SoftUpdate
                         {
                             if ((bool)row[4])
                             {
-                                File.Delete(row[4].ToString());
+                                File.Delete(GetPathInStartupFolder(row[1].ToString()));
                             }
                         }
                         else if (!(bool)row[3])

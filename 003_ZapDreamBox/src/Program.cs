@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using ZapDreamBox.Properties;
@@ -22,6 +24,24 @@ namespace ZapDreamBox
             Application.SetCompatibleTextRenderingDefault(false);
 
             var translations = TranslateTool.GetTranslations(Settings.Default.Language);
+
+            // A newer version on the update service is offered first: SoftUpdate /force waits for
+            // this program to end, then replaces it. A check that fails is ignored.
+            try
+            {
+                var versions = new WebServiceVersion.WebServiceVersionSoapClient();
+                var version = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).ProductVersion;
+                if (versions.GetVersion("ZapDreamBox") > Convert.ToInt32(version.Replace(".", "")) &&
+                    MessageBox.Show("A new version is available on Web!\nVersion: " + versions.GetVersionString("ZapDreamBox") +
+                        "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
+                {
+                    Process.Start(Path.Combine(Application.StartupPath, "SoftUpdate.exe"), "/force");
+                    return;
+                }
+            }
+            catch (Exception)
+            {
+            }
 
             // The receiver is asked on a pool thread: once a window exists this thread has a
             // synchronization context, and waiting on it here would block the awaits inside.

@@ -1,7 +1,9 @@
-// Guide site stand-in: NOT the guide download site. A small console program on 127.0.0.1 that
-// serves /download/complet.zip, a zip holding Complet.xml made when asked from the XMLTV file
-// guide.xml with its first day moved to the day it is served, and the programme images under
-// /images/. Host names given at start (pointed at 127.0.0.1 by /etc/hosts) are answered too.
+// Guide site stand-in: NOT the guide download site nor the listing site. A small console program
+// on 127.0.0.1 that serves /download/complet.zip, a zip holding Complet.xml made when asked from
+// the XMLTV file guide.xml with its first day moved to the day it is served, the programme images
+// under /images/, and a listing page per channel and day, /programmes-tv/CHANNEL/yyyy-MM-dd.html,
+// built from the same file. Host names given at start (pointed at 127.0.0.1 by /etc/hosts) are
+// answered too.
 // Start: mono GuideSiteStub.exe PORT [HOST NAME...]
 using System;
 using System.Drawing;
@@ -14,23 +16,19 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Xml.Linq;
+using StandIn;
 
 namespace GuideSiteStub
 {
-    public class GuideSite
+    public class GuideSite : HttpStandIn
     {
         private const string TimeFormat = "yyyyMMddHHmmss";
-        private readonly HttpListener _listener = new HttpListener();
         private readonly string _guideFile;
 
-        public GuideSite(int port, params string[] hosts)
+        public GuideSite(int port, params string[] hosts) : base(port, hosts)
         {
             _guideFile = Path.Combine(Path.GetDirectoryName(typeof(GuideSite).Assembly.Location), "guide.xml");
-            _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
-            foreach (var host in hosts)
-            {
-                _listener.Prefixes.Add(string.Format("http://{0}:{1}/", host, port));
-            }
         }
 
         public static void Main(string[] args)
@@ -38,30 +36,6 @@ namespace GuideSiteStub
             new GuideSite(int.Parse(args[0]), args.Skip(1).ToArray()).Start();
             Console.WriteLine("Guide site stand-in on http://127.0.0.1:{0}/", args[0]);
             Thread.Sleep(Timeout.Infinite);
-        }
-
-        public void Start()
-        {
-            _listener.Start();
-            new Thread(() =>
-            {
-                while (_listener.IsListening)
-                {
-                    try
-                    {
-                        var context = _listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            _listener.Close();
         }
 
         /// <summary>
@@ -78,7 +52,7 @@ namespace GuideSiteStub
             return text.Replace("src=\"/images/", "src=\"http://" + host + "/images/");
         }
 
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             var response = context.Response;
             try
@@ -103,6 +77,12 @@ namespace GuideSiteStub
                     body = Image(Path.GetFileNameWithoutExtension(path));
                     response.ContentType = "image/png";
                 }
+                else if (Regex.IsMatch(path, "^/programmes-tv/[^/]+/[0-9]{4}-[0-9]{2}-[0-9]{2}[.]html$"))
+                {
+                    var parts = path.Split('/');
+                    body = Listing(Guide(context.Request.Url.Authority), parts[2], DateTime.ParseExact(parts[3].Substring(0, 10), "yyyy-MM-dd", CultureInfo.InvariantCulture));
+                    response.ContentType = "text/html; charset=utf-8";
+                }
 
                 if (body == null)
                 {
@@ -119,6 +99,39 @@ namespace GuideSiteStub
                 Console.WriteLine(ex);
             }
             response.Close();
+        }
+
+        /// <summary>
+        /// The listing page of a channel for a day, as the listing site lays it out: a cell per
+        /// programme of the day, after the one still on air at midnight; null for a day without
+        /// programmes. The times are the guide's own, shown as they are written.
+        /// </summary>
+        private static byte[] Listing(string guide, string channel, DateTime day)
+        {
+            var page = new StringBuilder("<html>\n<body>\n<table class=\"grille\">\n");
+            var ofDay = 0;
+            foreach (var programme in XDocument.Parse(guide).Root.Elements("programme").Where(p => (string)p.Attribute("channel") == channel))
+            {
+                var start = DateTime.ParseExact(((string)programme.Attribute("start")).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
+                var stop = DateTime.ParseExact(((string)programme.Attribute("stop")).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
+                if (start.Date == day)
+                {
+                    ofDay++;
+                }
+                else if (start >= day || stop <= day)
+                {
+                    continue;
+                }
+                var star = (string)programme.Element("star-rating")?.Element("value");
+                page.Append("<tr>\n<td class=\"programme\">\n")
+                    .AppendFormat("<span class=\"horaire\">{0:HH'h'mm}-{1:HH'h'mm}</span>\n", start, stop)
+                    .AppendFormat("<a href=\"/programmes/{0}/{1:yyyyMMddHHmmss}.html\" class=\"titre\">\n", channel, start)
+                    .AppendFormat("<a href=\"#\" onclick=\"showmenu('{0:yyyyMMddHHmmss};{1}','{2}')\">{3}</a>\n", start,
+                        (string)programme.Element("category"), ((string)programme.Element("title")).Replace("'", "\\'"), programme.Element("title").Value)
+                    .Append(star == null ? "" : "<img src=\"/images/" + star.Split('/')[0] + "e.gif\" />\n")
+                    .Append("</td>\n</tr>\n");
+            }
+            return ofDay == 0 ? null : Encoding.UTF8.GetBytes(page.Append("</table>\n</body>\n</html>\n").ToString());
         }
 
         private static byte[] Image(string name)

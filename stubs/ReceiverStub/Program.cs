@@ -14,17 +14,17 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
+using StandIn;
 
 namespace ReceiverStub
 {
-    public class Receiver
+    public class Receiver : HttpStandIn
     {
-        private readonly HttpListener _listener = new HttpListener();
         private readonly string _login;
         private readonly string _password;
         private readonly XElement _state;
 
-        public Receiver(int port, string login = "root", string password = "dreambox", string dataFile = null)
+        public Receiver(int port, string login = "root", string password = "dreambox", string dataFile = null) : base(port)
         {
             _login = login;
             _password = password;
@@ -35,7 +35,6 @@ namespace ReceiverStub
             {
                 e.SetAttributeValue("begin", now + (long)e.Attribute("start") * 60);
             }
-            _listener.Prefixes.Add(string.Format("http://127.0.0.1:{0}/", port));
         }
 
         public static void Main(string[] args)
@@ -47,31 +46,7 @@ namespace ReceiverStub
             Thread.Sleep(Timeout.Infinite);
         }
 
-        public void Start()
-        {
-            _listener.Start();
-            new Thread(() =>
-            {
-                while (_listener.IsListening)
-                {
-                    try
-                    {
-                        var context = _listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(context));
-                    }
-                    catch (Exception)
-                    {
-                    }
-                }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Stop()
-        {
-            _listener.Close();
-        }
-
-        private void Serve(HttpListenerContext context)
+        protected override void Serve(HttpListenerContext context)
         {
             var response = context.Response;
             try
