@@ -108,7 +108,7 @@ namespace ZapDreamBox.Tests
             {
                 if (Form != null)
                 {
-                    Ui.On(Form, () => Application.ExitThread());
+                    Ui.Exit();
                 }
                 _site.Stop();
                 Folder.Dispose();
@@ -161,7 +161,7 @@ namespace ZapDreamBox.Tests
                 });
                 run.Loaded();
                 Assert.Contains("LCP", ComboNames(run));
-                Ui.On(run.Form, () => Application.ExitThread());
+                Ui.Exit();
 
                 run.Open();
                 dialog = Ui.Form<frmChannelReference>();
@@ -174,7 +174,7 @@ namespace ZapDreamBox.Tests
                 var dontCare = JArray.Parse(File.ReadAllText(Path.Combine(ProgramFolder.Data, "DontCareChannel.json")));
                 Assert.Equal("LCP", (string)dontCare.Single()["Service"]["ServiceName"]);
                 Assert.True((bool)dontCare.Single()["XmlTvChannel"]["DontCare"]);
-                Ui.On(run.Form, () => Application.ExitThread());
+                Ui.Exit();
 
                 run.Open();
                 run.Loaded();
@@ -275,14 +275,14 @@ namespace ZapDreamBox.Tests
                     Ui.Answer("already the recent Guide TV", DialogResult.Yes);
                     run.Loaded();
                     Assert.True(File.Exists(Path.Combine(ProgramFolder.Data, "Complet.zip")));
-                    Ui.On(run.Form, () => Application.ExitThread());
+                    Ui.Exit();
 
                     File.WriteAllText(complet, "<tv><programme");
                     run.Open();
                     Ui.Answer("not the complete XmlTv file", DialogResult.No);
                     Assert.Single(Directory.GetFiles(ProgramFolder.Data, "*_Complet_Corrupt.xml"));
                     Assert.False(File.Exists(complet));
-                    Ui.On(run.Form, () => Application.ExitThread());
+                    Ui.Exit();
 
                     run.WriteGuide(-5);
                     run.Open();

@@ -47,8 +47,6 @@ namespace ZapDreamBox.Tests
                 Ui.WaitFor(() => run.Receiver.Client.GetTimerList().Result.Timers.Count == 1);
                 Assert.Equal("Documentaire nature", run.Receiver.Client.GetTimerList().Result.Timers.Single().Name);
                 Ui.On(window, () => window.Close());
-                // The guide is ended only once the dialog's own loop is over, or that loop takes the quit.
-                Ui.WaitFor(() => !Ui.On(run.Form, () => window.Modal));
             }
         }
 
@@ -147,6 +145,7 @@ namespace ZapDreamBox.Tests
             }
             Assert.Equal(before, SavedSettings());
             Ui.On(window, () => window.Close());
+            Ui.Exit();
         }
     }
 }

@@ -19,6 +19,10 @@ namespace ZapDreamBox.Tests
         public static ApplicationSettingsBase Settings =>
             (ApplicationSettingsBase)typeof(frmAllEPG).Assembly.GetType("ZapDreamBox.Properties.Settings").GetProperty("Default").GetValue(null);
 
+        private static SynchronizationContext _thread;
+
+        private static int _runs;
+
         private static readonly BlockingCollection<Action> Work = StartThread();
 
         /// <summary>
@@ -30,6 +34,7 @@ namespace ZapDreamBox.Tests
             var work = new BlockingCollection<Action>();
             var thread = new Thread(() =>
             {
+                _thread = new WindowsFormsSynchronizationContext();
                 foreach (var action in work.GetConsumingEnumerable())
                 {
                     action();
@@ -71,10 +76,32 @@ namespace ZapDreamBox.Tests
             Start(() =>
             {
                 form = create();
+                _runs++;
                 Application.Run(form);
             });
             WaitFor(() => form != null && form.IsHandleCreated && form.Visible);
             return form;
+        }
+
+        /// <summary>
+        /// Ends the message loop of the window that Show opened last. A quit that a dialog's own
+        /// loop takes as it ends is lost, so it is asked again until the thread is free; one that
+        /// comes once a newer loop runs does nothing.
+        /// </summary>
+        public static void Exit()
+        {
+            var run = _runs;
+            var free = Start(() => { });
+            while (!free.WaitOne(200))
+            {
+                _thread.Post(_ =>
+                {
+                    if (_runs == run)
+                    {
+                        Application.ExitThread();
+                    }
+                }, null);
+            }
         }
 
         public static void WaitFor(Func<bool> condition, int seconds = 30)

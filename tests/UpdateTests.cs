@@ -157,15 +157,19 @@ namespace ZapDreamBox.Tests
         }
 
         /// <summary>
-        /// Waits for the expected message box and clicks its button until it closes.
+        /// Waits for the expected message box and clicks its button until it closes: the button of
+        /// that name made by the same X client (the high bits of a window's id name its client),
+        /// not one that another program left.
         /// </summary>
         private static void Answer(Process expected, string title, string button)
         {
             Assert.True(expected.WaitForExit(30000));
             Ui.WaitFor(() =>
             {
-                var window = Xdotool($"search --onlyvisible --name \"^{button}$\"").Split('\n').First();
-                if (window != "")
+                var box = Xdotool($"search --onlyvisible --name \"^{title}$\"").Split('\n').First();
+                var window = Xdotool($"search --onlyvisible --name \"^{button}$\"").Split('\n')
+                    .FirstOrDefault(w => w != "" && box != "" && long.Parse(w) >> 21 == long.Parse(box) >> 21);
+                if (window != null)
                 {
                     Xdotool($"mousemove --window {window} 10 10 click 1");
                 }
