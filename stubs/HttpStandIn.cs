@@ -1,5 +1,6 @@
 // Shared by the stand-ins in stubs/ (linked into each of their projects): an HTTP server on
-// 127.0.0.1, and on the host names given, that hands every request to Serve on the thread pool.
+// 127.0.0.1, and on the host names given, that answers every request on the thread pool with
+// the body that Serve returns.
 using System;
 using System.Net;
 using System.Threading;
@@ -29,7 +30,7 @@ namespace StandIn
                     try
                     {
                         var context = _listener.GetContext();
-                        ThreadPool.QueueUserWorkItem(_ => Serve(context));
+                        ThreadPool.QueueUserWorkItem(_ => Reply(context));
                     }
                     catch (Exception)
                     {
@@ -45,6 +46,32 @@ namespace StandIn
             _listener.Close();
         }
 
-        protected abstract void Serve(HttpListenerContext context);
+        private void Reply(HttpListenerContext context)
+        {
+            var response = context.Response;
+            try
+            {
+                var body = Serve(context);
+                if (body != null)
+                {
+                    response.OutputStream.Write(body, 0, body.Length);
+                }
+                else if (response.StatusCode == 200)
+                {
+                    response.StatusCode = 404;
+                }
+            }
+            catch (Exception ex)
+            {
+                response.StatusCode = 500;
+                Console.WriteLine(ex);
+            }
+            response.Close();
+        }
+
+        /// <summary>
+        /// The body that answers the request, or null: 404 unless Serve set another status.
+        /// </summary>
+        protected abstract byte[] Serve(HttpListenerContext context);
     }
 }

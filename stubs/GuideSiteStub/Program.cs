@@ -52,53 +52,34 @@ namespace GuideSiteStub
             return text.Replace("src=\"/images/", "src=\"http://" + host + "/images/");
         }
 
-        protected override void Serve(HttpListenerContext context)
+        protected override byte[] Serve(HttpListenerContext context)
         {
-            var response = context.Response;
-            try
+            var path = context.Request.Url.AbsolutePath;
+            if (path.EndsWith("/complet.zip"))
             {
-                var path = context.Request.Url.AbsolutePath;
-                byte[] body = null;
-                if (path.EndsWith("/complet.zip"))
+                using (var stream = new MemoryStream())
                 {
-                    using (var stream = new MemoryStream())
+                    using (var zip = new ZipArchive(stream, ZipArchiveMode.Create))
+                    using (var writer = new StreamWriter(zip.CreateEntry("Complet.xml").Open(), new UTF8Encoding(false)))
                     {
-                        using (var zip = new ZipArchive(stream, ZipArchiveMode.Create))
-                        using (var writer = new StreamWriter(zip.CreateEntry("Complet.xml").Open(), new UTF8Encoding(false)))
-                        {
-                            writer.Write(Guide(context.Request.Url.Authority));
-                        }
-                        body = stream.ToArray();
+                        writer.Write(Guide(context.Request.Url.Authority));
                     }
-                    response.ContentType = "application/zip";
-                }
-                else if (path.StartsWith("/images/"))
-                {
-                    body = Image(Path.GetFileNameWithoutExtension(path));
-                    response.ContentType = "image/png";
-                }
-                else if (Regex.IsMatch(path, "^/programmes-tv/[^/]+/[0-9]{4}-[0-9]{2}-[0-9]{2}[.]html$"))
-                {
-                    var parts = path.Split('/');
-                    body = Listing(Guide(context.Request.Url.Authority), parts[2], DateTime.ParseExact(parts[3].Substring(0, 10), "yyyy-MM-dd", CultureInfo.InvariantCulture));
-                    response.ContentType = "text/html; charset=utf-8";
-                }
-
-                if (body == null)
-                {
-                    response.StatusCode = 404;
-                }
-                else
-                {
-                    response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.ContentType = "application/zip";
+                    return stream.ToArray();
                 }
             }
-            catch (Exception ex)
+            if (path.StartsWith("/images/"))
             {
-                response.StatusCode = 500;
-                Console.WriteLine(ex);
+                context.Response.ContentType = "image/png";
+                return Image(Path.GetFileNameWithoutExtension(path));
             }
-            response.Close();
+            if (Regex.IsMatch(path, "^/programmes-tv/[^/]+/[0-9]{4}-[0-9]{2}-[0-9]{2}[.]html$"))
+            {
+                var parts = path.Split('/');
+                context.Response.ContentType = "text/html; charset=utf-8";
+                return Listing(Guide(context.Request.Url.Authority), parts[2], DateTime.ParseExact(parts[3].Substring(0, 10), "yyyy-MM-dd", CultureInfo.InvariantCulture));
+            }
+            return null;
         }
 
         /// <summary>

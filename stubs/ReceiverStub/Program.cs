@@ -46,52 +46,30 @@ namespace ReceiverStub
             Thread.Sleep(Timeout.Infinite);
         }
 
-        protected override void Serve(HttpListenerContext context)
+        protected override byte[] Serve(HttpListenerContext context)
         {
             var response = context.Response;
-            try
+            var expected = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(_login + ":" + _password));
+            if (context.Request.Headers["Authorization"] != expected)
             {
-                var expected = "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(_login + ":" + _password));
-                if (context.Request.Headers["Authorization"] != expected)
-                {
-                    response.StatusCode = 401;
-                    response.AddHeader("WWW-Authenticate", "Basic realm=\"dreambox\"");
-                }
-                else
-                {
-                    byte[] body;
-                    var query = context.Request.QueryString;
-                    if (context.Request.Url.AbsolutePath == "/grab")
-                    {
-                        body = Grab(query);
-                        response.ContentType = "image/" + query["format"].ToLower();
-                    }
-                    else
-                    {
-                        XElement answer;
-                        lock (_state)
-                        {
-                            answer = Answer(context.Request.Url.AbsolutePath, query);
-                        }
-                        body = answer == null ? null : Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" + answer);
-                        response.ContentType = "text/xml; charset=UTF-8";
-                    }
-                    if (body == null)
-                    {
-                        response.StatusCode = 404;
-                    }
-                    else
-                    {
-                        response.OutputStream.Write(body, 0, body.Length);
-                    }
-                }
+                response.StatusCode = 401;
+                response.AddHeader("WWW-Authenticate", "Basic realm=\"dreambox\"");
+                return null;
             }
-            catch (Exception ex)
+
+            var query = context.Request.QueryString;
+            if (context.Request.Url.AbsolutePath == "/grab")
             {
-                response.StatusCode = 500;
-                Console.WriteLine(ex);
+                response.ContentType = "image/" + query["format"].ToLower();
+                return Grab(query);
             }
-            response.Close();
+            XElement answer;
+            lock (_state)
+            {
+                answer = Answer(context.Request.Url.AbsolutePath, query);
+            }
+            response.ContentType = "text/xml; charset=UTF-8";
+            return answer == null ? null : Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" + answer);
         }
 
         private XElement Answer(string path, NameValueCollection query)

@@ -38,30 +38,15 @@ namespace VersionServiceStub
             Thread.Sleep(Timeout.Infinite);
         }
 
-        protected override void Serve(HttpListenerContext context)
+        protected override byte[] Serve(HttpListenerContext context)
         {
-            var response = context.Response;
-            try
+            if (context.Request.HttpMethod == "POST")
             {
-                var path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath);
-                byte[] body;
-                if (context.Request.HttpMethod == "POST")
-                {
-                    body = Encoding.UTF8.GetBytes(Answer(XDocument.Load(context.Request.InputStream), "http://" + context.Request.Url.Authority + "/files/"));
-                    response.ContentType = "text/xml; charset=utf-8";
-                }
-                else
-                {
-                    body = File.ReadAllBytes(Path.Combine(_release, path.Substring("/files/".Length)));
-                }
-                response.OutputStream.Write(body, 0, body.Length);
+                context.Response.ContentType = "text/xml; charset=utf-8";
+                return Encoding.UTF8.GetBytes(Answer(XDocument.Load(context.Request.InputStream), "http://" + context.Request.Url.Authority + "/files/"));
             }
-            catch (Exception ex)
-            {
-                response.StatusCode = ex is FileNotFoundException || ex is DirectoryNotFoundException ? 404 : 500;
-                Console.WriteLine(ex.Message);
-            }
-            response.Close();
+            var file = Path.Combine(_release, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).Substring("/files/".Length));
+            return File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
 
         /// <summary>
