@@ -106,11 +106,9 @@ namespace ZapDreamBox.Tests
 
             Ui.Raise(window, "btnFolder_Click");
             var dialog = Ui.Form<Form>(f => f.Text == "Open");
-            Ui.On(dialog, () =>
-            {
-                dialog.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = vlc;
-                dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-            });
+            Ui.On(dialog, () => dialog.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = vlc);
+            // Not waited for: a file the dialog refuses opens a message box, and the wait below fails.
+            dialog.BeginInvoke((Action)(() => dialog.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick()));
             Ui.WaitFor(() => Ui.On(window, () => Field<TextBox>(window, "txtVLCPath").Text) == vlc);
             Assert.Contains("VlcPath=" + vlc + "|", SavedSettings());
             Ui.On(window, () => window.Close());
