@@ -91,9 +91,9 @@ namespace ZapDreamBox.Tests
                 var late = rows.Single(r => (string)r["Start"] == Day(1, "23:30"));
                 Assert.Equal(new object[] { Day(2, "01:00"), "Les Experts", "Série policière", "", 5400.0 },
                     new[] { late["End"], late["Title"], late["Genre"], late["Star"], late["Duration"] });
-                // The day after's page opens with that programme still on air: its start is seen
-                // again on that day, and kept once.
-                Assert.Single(rows, r => (string)r["Start"] == Day(2, "23:30"));
+                // The day after's slot at that hour holds another programme: each comes back once,
+                // on its own day.
+                Assert.Equal("Esprits criminels", rows.Single(r => (string)r["Start"] == Day(2, "23:30"))["Title"]);
             }
         }
 

@@ -2,8 +2,8 @@
 // on 127.0.0.1 that serves /download/complet.zip, a zip holding Complet.xml made when asked from
 // the XMLTV file guide.xml with its first day moved to the day it is served, the programme images
 // under /images/, and a listing page per channel and day, /programmes-tv/CHANNEL/yyyy-MM-dd.html,
-// built from the same file. Host names given at start (pointed at 127.0.0.1 by /etc/hosts) are
-// answered too.
+// holding the programmes of the same file that start on that day. Host names given at start
+// (pointed at 127.0.0.1 by /etc/hosts) are answered too.
 // Start: mono GuideSiteStub.exe PORT [HOST NAME...]
 using System;
 using System.Drawing;
@@ -84,8 +84,8 @@ namespace GuideSiteStub
 
         /// <summary>
         /// The listing page of a channel for a day, as the listing site lays it out: a cell per
-        /// programme of the day, after the one still on air at midnight; null for a day without
-        /// programmes. The times are the guide's own, shown as they are written.
+        /// programme that starts on that day; null for a day without programmes. The times are
+        /// the guide's own, shown as they are written.
         /// </summary>
         private static byte[] Listing(string guide, string channel, DateTime day)
         {
@@ -95,14 +95,11 @@ namespace GuideSiteStub
             {
                 var start = DateTime.ParseExact(((string)programme.Attribute("start")).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
                 var stop = DateTime.ParseExact(((string)programme.Attribute("stop")).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
-                if (start.Date == day)
-                {
-                    ofDay++;
-                }
-                else if (start >= day || stop <= day)
+                if (start.Date != day)
                 {
                     continue;
                 }
+                ofDay++;
                 var star = (string)programme.Element("star-rating")?.Element("value");
                 page.Append("<tr>\n<td class=\"programme\">\n")
                     .AppendFormat("<span class=\"horaire\">{0:HH'h'mm}-{1:HH'h'mm}</span>\n", start, stop)
