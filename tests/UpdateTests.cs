@@ -84,14 +84,14 @@ namespace ZapDreamBox.Tests
 
             private readonly List<Process> _runs = new List<Process>();
 
-            public Process Run(string program, string arguments = "")
+            public Process Run(string program, string arguments = "", string folder = null)
             {
                 // SoftUpdate reads the name of every running process, and one that ends meanwhile
                 // makes it fail: it starts once no process has come or gone for a second.
                 Ui.Settle(() => string.Join(",", Process.GetProcesses().Select(p => p.Id).OrderBy(id => id)));
                 var process = Process.Start(new ProcessStartInfo("mono", program + " " + arguments)
                 {
-                    WorkingDirectory = Install,
+                    WorkingDirectory = folder ?? Install,
                     UseShellExecute = false,
                     RedirectStandardOutput = true,
                     RedirectStandardError = true
@@ -281,9 +281,9 @@ namespace ZapDreamBox.Tests
             using (var run = new UpdateRun("1.0.1"))
             {
                 run.Installed(Directory.GetFiles(Bin).Select(Path.GetFileName).Where(f => !f.EndsWith(".config")).ToArray());
-                Directory.CreateDirectory(run.InstallFile("Language"));
                 var question = Expect("New Version");
-                var program = run.Run("ZapDreamBox.exe");
+                // Started from another folder, as from a shortcut.
+                var program = run.Run(run.InstallFile("ZapDreamBox.exe"), "", StandIns.TempFolder());
                 Answer(question, "New Version", "Yes");
                 Assert.True(program.WaitForExit(20000));
                 Assert.Equal("1.0.1", run.Started());

@@ -26,7 +26,8 @@ namespace ZapDreamBox
             var translations = TranslateTool.GetTranslations(Settings.Default.Language);
 
             // A newer version on the update service is offered first: SoftUpdate /force waits for
-            // this program to end, then replaces it. A check that fails is ignored.
+            // this program to end, then replaces it, working in the program's folder as from its
+            // own. A check that fails is ignored.
             try
             {
                 var versions = new WebServiceVersion.WebServiceVersionSoapClient();
@@ -35,7 +36,7 @@ namespace ZapDreamBox
                     MessageBox.Show("A new version is available on Web!\nVersion: " + versions.GetVersionString("ZapDreamBox") +
                         "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
-                    Process.Start(Path.Combine(Application.StartupPath, "SoftUpdate.exe"), "/force");
+                    Process.Start(new ProcessStartInfo(Path.Combine(Application.StartupPath, "SoftUpdate.exe"), "/force") { WorkingDirectory = Application.StartupPath });
                     return;
                 }
             }
