@@ -89,17 +89,17 @@ namespace GuideSiteStub
         /// </summary>
         private static byte[] Listing(string guide, string channel, DateTime day)
         {
-            var page = new StringBuilder("<html>\n<body>\n<table class=\"grille\">\n");
-            var ofDay = 0;
-            foreach (var programme in XDocument.Parse(guide).Root.Elements("programme").Where(p => (string)p.Attribute("channel") == channel))
+            var programmes = XDocument.Parse(guide).Root.Elements("programme")
+                .Where(p => (string)p.Attribute("channel") == channel && Time(p, "start").Date == day).ToList();
+            if (programmes.Count == 0)
             {
-                var start = DateTime.ParseExact(((string)programme.Attribute("start")).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
-                var stop = DateTime.ParseExact(((string)programme.Attribute("stop")).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
-                if (start.Date != day)
-                {
-                    continue;
-                }
-                ofDay++;
+                return null;
+            }
+            var page = new StringBuilder("<html>\n<body>\n<table class=\"grille\">\n");
+            foreach (var programme in programmes)
+            {
+                var start = Time(programme, "start");
+                var stop = Time(programme, "stop");
                 var star = (string)programme.Element("star-rating")?.Element("value");
                 page.Append("<tr>\n<td class=\"programme\">\n")
                     .AppendFormat("<span class=\"horaire\">{0:HH'h'mm}-{1:HH'h'mm}</span>\n", start, stop)
@@ -109,7 +109,12 @@ namespace GuideSiteStub
                     .Append(star == null ? "" : "<img src=\"/images/" + star.Split('/')[0] + "e.gif\" />\n")
                     .Append("</td>\n</tr>\n");
             }
-            return ofDay == 0 ? null : Encoding.UTF8.GetBytes(page.Append("</table>\n</body>\n</html>\n").ToString());
+            return Encoding.UTF8.GetBytes(page.Append("</table>\n</body>\n</html>\n").ToString());
+        }
+
+        private static DateTime Time(XElement programme, string attribute)
+        {
+            return DateTime.ParseExact(((string)programme.Attribute(attribute)).Substring(0, 14), TimeFormat, CultureInfo.InvariantCulture);
         }
 
         private static byte[] Image(string name)
