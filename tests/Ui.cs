@@ -46,6 +46,16 @@ namespace ZapDreamBox.Tests
         }
 
         /// <summary>
+        /// Waits for the window thread to hold the test host's connection to the display, before
+        /// a test starts programs: a virtual display that its last client leaves resets, and
+        /// refuses whoever connects meanwhile.
+        /// </summary>
+        public static void OpenDisplay()
+        {
+            WaitFor(() => _thread != null);
+        }
+
+        /// <summary>
         /// Runs action on the window thread; the returned event is set when it has ended.
         /// </summary>
         public static ManualResetEvent Start(Action action)
@@ -159,7 +169,8 @@ namespace ZapDreamBox.Tests
 
         /// <summary>
         /// Waits for a message box whose text holds part, clicks the button of result, and returns
-        /// the whole text.
+        /// the whole text once the box's own loop has ended: what the test does next would else
+        /// run in that loop, and a quit there would end only the box.
         /// </summary>
         public static string Answer(string part, DialogResult result, int seconds = 30)
         {
@@ -168,6 +179,7 @@ namespace ZapDreamBox.Tests
             WaitFor(() => (box = OpenForms().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible &&
                 (text = (string)Field(f, "msgbox_text")).Contains(part))) != null, seconds);
             On(box, () => box.Controls.OfType<Button>().First(b => b.Text == result.ToString()).PerformClick());
+            WaitFor(() => !box.Modal);
             return text;
         }
 

@@ -33,6 +33,7 @@ namespace ZapDreamBox.Tests
 
             public UpdateRun(string releaseVersion, bool serviceListens = true)
             {
+                Ui.OpenDisplay();
                 Program(Release, releaseVersion);
                 Directory.CreateDirectory(Path.Combine(Release, "Language"));
                 File.WriteAllText(Path.Combine(Release, "Language", "language.English.xml"), "<Language />");
