@@ -227,6 +227,14 @@ namespace ZapDreamBox.Tests
                 Assert.True(run.Run("SoftUpdate.exe").WaitForExit(20000));
                 Assert.Equal("1.0.1", run.Started());
                 Assert.False(File.Exists(run.InstallFile("readme.txt")));
+
+                // Each part of a version is a number of its own: 2.0.0 is newer than 1.10.0.
+                UpdateRun.Program(run.Release, "2.0.0");
+                UpdateRun.Program(run.Install, "1.10.0");
+                File.Delete(run.InstallFile("started.txt"));
+                var forced = run.Run("SoftUpdate.exe", "/force");
+                Assert.Equal("2.0.0", run.Started());
+                Assert.True(forced.WaitForExit(20000));
             }
         }
 
@@ -269,6 +277,14 @@ namespace ZapDreamBox.Tests
 
             using (var run = new UpdateRun("1.0.1", serviceListens: false))
             {
+                // A first install shows the failure and stays open.
+                var window = Expect("Update ZapDreamBox");
+                var install = run.Run("SoftUpdate.exe");
+                Assert.True(window.WaitForExit(30000));
+                Thread.Sleep(3000);
+                Assert.False(install.HasExited);
+                install.Kill();
+
                 UpdateRun.Program(run.Install, "1.0.0");
                 var update = run.Run("SoftUpdate.exe");
                 Assert.Equal("1.0.0", run.Started());

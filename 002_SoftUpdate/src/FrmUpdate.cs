@@ -72,8 +72,8 @@ namespace SoftUpdate
                 string versionString = client.GetVersionString(this.softName);
                 if (num != -1)
                 {
-                    int num2 = Convert.ToInt32(FileVersionInfo.GetVersionInfo(this.execName).ProductVersion.Replace(".", ""));
-                    if (num > num2)
+                    Version version2 = new Version(FileVersionInfo.GetVersionInfo(GetPathInStartupFolder(this.execName)).ProductVersion);
+                    if (new Version(versionString) > version2)
                     {
                         DialogResult result = this.auto ? DialogResult.Yes : MessageBox.Show(this, "A new version is available on Web!\nVersion: " + versionString + "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
                         flag = true;
@@ -86,7 +86,8 @@ namespace SoftUpdate
             }
             catch (Exception exception)
             {
-                flag = false;
+                // A failure once the update has begun keeps the half-updated program from starting.
+                this.error = flag;
                 this.AddImmediateMessage(exception.Message);
             }
             return flag;
@@ -96,7 +97,17 @@ namespace SoftUpdate
         {
             SynchronizationContext.SetSynchronizationContext(null);
             WebServiceVersionSoapClient client = new WebServiceVersionSoapClient();
-            DataSet updateXmlFile = client.GetUpdateXmlFile(this.softName);
+            DataSet updateXmlFile = null;
+            try
+            {
+                updateXmlFile = client.GetUpdateXmlFile(this.softName);
+            }
+            catch (Exception exception)
+            {
+                // An unreachable service is shown in the list, on a first install too.
+                this.AddImmediateMessage(exception.Message);
+                this.error = true;
+            }
             if ((updateXmlFile != null) && (updateXmlFile.Tables.Count > 0))
             {
                 if (updateXmlFile.Tables[0].Rows.Count > 0)
@@ -104,9 +115,9 @@ namespace SoftUpdate
                     this.AddImmediateMessage("Please Wait... Downloading updates...");
                     foreach (DataRow row in updateXmlFile.Tables[0].Rows)
                     {
-                        if (row[2] != DBNull.Value && !row[2].ToString().Equals(string.Empty) && !Directory.Exists(row[2].ToString()))
+                        if (row[2] != DBNull.Value && !row[2].ToString().Equals(string.Empty) && !Directory.Exists(GetPathInStartupFolder(row[2].ToString())))
                         {
-                            Directory.CreateDirectory(row[2].ToString());
+                            Directory.CreateDirectory(GetPathInStartupFolder(row[2].ToString()));
                         }
 
                         if (row[4] != DBNull.Value && !row[4].ToString().Equals(string.Empty))
@@ -166,9 +177,9 @@ namespace SoftUpdate
                 }
             }
 
-            if (File.Exists(this.execName))
+            if (File.Exists(GetPathInStartupFolder(this.execName)))
             {
-                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(this.execName);
+                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(GetPathInStartupFolder(this.execName));
                 if (versionInfo.ProductVersion == null)
                 {
                     this.DownloadFiles();
@@ -195,14 +206,11 @@ namespace SoftUpdate
                             process2.StartInfo = info;
                             process2.Start(); 
                         }
+                        Application.Exit();
                     }
                     catch (Exception)
                     {
-                        AddMessage("Imposible to launch the application.");
-                    }
-                    finally
-                    {
-                        Application.Exit();
+                        this.AddImmediateMessage("Imposible to launch the application.");
                     }
                 }
             }

@@ -32,7 +32,7 @@ namespace ZapDreamBox
             {
                 var versions = new WebServiceVersion.WebServiceVersionSoapClient();
                 var version = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).ProductVersion;
-                if (versions.GetVersion("ZapDreamBox") > Convert.ToInt32(version.Replace(".", "")) &&
+                if (new Version(versions.GetVersionString("ZapDreamBox")) > new Version(version) &&
                     MessageBox.Show("A new version is available on Web!\nVersion: " + versions.GetVersionString("ZapDreamBox") +
                         "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
