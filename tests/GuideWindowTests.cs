@@ -237,10 +237,18 @@ namespace ZapDreamBox.Tests
                 run.Loaded();
                 run.ShowAllDay(DateTime.Today);
                 Ui.On(run.Form, () => run.Control<ListView>("listEPG").Items.Cast<ListViewItem>().Single(i => i.SubItems[2].Text == "Le Pêcheur d'Islande").Selected = true);
-                Ui.Raise(run.Form, "listEPG_Click");
-
+                // A control touched from another thread than its window's fails, as on Windows.
+                Control.CheckForIllegalCrossThreadCalls = true;
                 var details = run.Control<TextBox>("txtDescription");
-                Ui.WaitFor(() => Ui.On(run.Form, () => details.Text).Contains("Charlotte"));
+                try
+                {
+                    Ui.Raise(run.Form, "listEPG_Click");
+                    Ui.WaitFor(() => Ui.On(run.Form, () => details.Text).Contains("Charlotte"));
+                }
+                finally
+                {
+                    Control.CheckForIllegalCrossThreadCalls = false;
+                }
                 var lines = Ui.On(run.Form, () => details.Text).Split(new[] { Environment.NewLine }, StringSplitOptions.None);
                 Assert.Equal(new[] { "Le Pêcheur d'Islande (1959)", "Épisode spécial", "", "Film > Drame", "",
                     "Un jeune pêcheur breton part pour la saison en Islande.", "",
@@ -275,6 +283,14 @@ namespace ZapDreamBox.Tests
                     Ui.Answer("already the recent Guide TV", DialogResult.Yes);
                     run.Loaded();
                     Assert.True(File.Exists(Path.Combine(ProgramFolder.Data, "Complet.zip")));
+
+                    // Neither address answers: the guide in place stays.
+                    urls[1] = $"http://127.0.0.1:{StandIns.FreePort()}/download/complet.zip";
+                    Ui.Raise(run.Form, "btnUpdate_Click");
+                    Ui.Answer("already the recent Guide TV", DialogResult.Yes);
+                    Ui.WaitFor(() => Ui.On(run.Form, () => run.Control<TextBox>("txtDescription").Text).Contains("A problem occurs when download file '" + urls[1]));
+                    Assert.True(File.Exists(complet));
+                    urls[1] = $"http://{run.Site}/download/complet.zip";
                     Ui.Exit();
 
                     File.WriteAllText(complet, "<tv><programme");
@@ -313,15 +329,29 @@ namespace ZapDreamBox.Tests
                     selected.Selected = true;
                     return selected;
                 });
-                Ui.On(run.Form, () => run.Control<ToolStripMenuItem>("addThisProgramForRECORDToolStripMenuItem").PerformClick());
-                Ui.WaitFor(() => run.Status == "Record Added: Capitaine Courage");
+                // London kept summer time all of 1970: the epoch is an hour off local midnight there.
+                using (new Zone("Europe/London"))
+                {
+                    Ui.On(run.Form, () => run.Control<ToolStripMenuItem>("addThisProgramForRECORDToolStripMenuItem").PerformClick());
+                    Ui.WaitFor(() => run.Status == "Record Added: Capitaine Courage");
 
-                var programme = ((MyChannelMergeXmlTv)item.Tag).XmlTvProgramme;
-                var timer = run.Receiver.Client.GetTimerList().Result.Timers.Single(t => t.Name == "Capitaine Courage");
-                var epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-                Assert.Equal("1:0:19:1B1D:802:2:11A0000:0:0:0:", timer.ServiceReference);
-                Assert.Equal((programme.StartDate.ToUniversalTime() - epoch).TotalSeconds - 5 * 60, double.Parse(timer.TimeBegin));
-                Assert.Equal((programme.StopDate.ToUniversalTime() - epoch).TotalSeconds + 15 * 60, double.Parse(timer.TimeEnd));
+                    var programme = ((MyChannelMergeXmlTv)item.Tag).XmlTvProgramme;
+                    var timer = run.Receiver.Client.GetTimerList().Result.Timers.Single(t => t.Name == "Capitaine Courage");
+                    var epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                    Assert.Equal("1:0:19:1B1D:802:2:11A0000:0:0:0:", timer.ServiceReference);
+                    Assert.Equal((programme.StartDate.ToUniversalTime() - epoch).TotalSeconds - 5 * 60, double.Parse(timer.TimeBegin));
+                    Assert.Equal((programme.StopDate.ToUniversalTime() - epoch).TotalSeconds + 15 * 60, double.Parse(timer.TimeEnd));
+                }
+
+                // A timer that the receiver refuses is not reported as added.
+                ((MyChannelMergeXmlTv)item.Tag).DreamBoxChannel = new GuideTvChannelReference { Service = new Service { ServiceReference = "1:0:0:0:0:0:0:0:0:0:" } };
+                Ui.On(run.Form, () =>
+                {
+                    run.Control<ToolStripStatusLabel>("statusLabel").Text = "";
+                    run.Control<ToolStripMenuItem>("addThisProgramForRECORDToolStripMenuItem").PerformClick();
+                });
+                Ui.WaitFor(() => Ui.On(run.Form, () => run.Control<TextBox>("txtDescription").Text).Contains("Service not found"));
+                Assert.Equal("", run.Status);
 
                 ((MyChannelMergeXmlTv)item.Tag).DreamBoxChannel = null;
                 Ui.On(run.Form, () => run.Control<ToolStripMenuItem>("addThisProgramForRECORDToolStripMenuItem").PerformClick());

@@ -57,6 +57,30 @@ namespace ZapDreamBox.Tests
     }
 
     /// <summary>
+    /// The test host's local time zone (TZ) set to a named zone until disposed.
+    /// </summary>
+    public sealed class Zone : IDisposable
+    {
+        private readonly string _previous = Environment.GetEnvironmentVariable("TZ");
+
+        public Zone(string name)
+        {
+            Set(name);
+        }
+
+        private static void Set(string name)
+        {
+            Environment.SetEnvironmentVariable("TZ", name);
+            TimeZoneInfo.ClearCachedData();
+        }
+
+        public void Dispose()
+        {
+            Set(_previous);
+        }
+    }
+
+    /// <summary>
     /// The receiver stand-in on a free port, with the credential that reaches it.
     /// </summary>
     public sealed class ReceiverRun : IDisposable

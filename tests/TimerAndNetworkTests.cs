@@ -27,26 +27,44 @@ namespace ZapDreamBox.Tests
                 run.Loaded();
                 Ui.Raise(run.Form, "showTimersToolStripMenuItem_Click");
                 var window = Ui.Form<frmTimer>();
-                var list = Ui.Control<ListView>(window, "listTimers");
-                Ui.WaitFor(() => Rows(list).Length == 3);
-
-                var timers = run.Receiver.Client.GetTimerList().Result.Timers;
-                Assert.Equal(timers.Select(t => new[] { $"{t.DateStart:yyyy/MM/dd HH:mm} - {t.DateStop:HH:mm}" + (t.State == "2" ? " (Recording)" : ""), t.ServiceName, t.Name }), Rows(list));
-                Assert.Equal(new[] { "Journal d'hier", "Documentaire nature", "Le Grand Film" }, Rows(list).Select(r => r[2]));
-                var items = Ui.On(list, () => list.Items.Cast<ListViewItem>().Select(i => new { i.Checked, i.SubItems[2].ForeColor }).ToArray());
-                Assert.Equal(new[] { true, false, false }, items.Select(i => i.Checked));
-                Assert.Equal(new[] { Color.LightSlateGray, Color.Red }, items.Take(2).Select(i => i.ForeColor));
-                Assert.Equal(new[] { "Timers", "Delete", "Channel", "Name" }, Ui.On(window, () => new[] { window.Text, Ui.Control<Button>(window, "btnDelete").Text, list.Columns[1].Text, list.Columns[2].Text }));
-
-                Ui.On(window, () =>
+                try
                 {
-                    list.Items[2].Checked = true;
-                    Ui.Control<Button>(window, "btnDelete").PerformClick();
-                });
-                Assert.Equal(new[] { "Documentaire nature" }, Rows(list).Select(r => r[2]));
-                Ui.WaitFor(() => run.Receiver.Client.GetTimerList().Result.Timers.Count == 1);
-                Assert.Equal("Documentaire nature", run.Receiver.Client.GetTimerList().Result.Timers.Single().Name);
-                Ui.On(window, () => window.Close());
+                    var list = Ui.Control<ListView>(window, "listTimers");
+                    Ui.WaitFor(() => Rows(list).Length == 3);
+
+                    var timers = run.Receiver.Client.GetTimerList().Result.Timers;
+                    Assert.Equal(timers.Select(t => new[] { $"{t.DateStart:yyyy/MM/dd HH:mm} - {t.DateStop:HH:mm}" + (t.State == "2" ? " (Recording)" : ""), t.ServiceName, t.Name }), Rows(list));
+                    Assert.Equal(new[] { "Journal d'hier", "Documentaire nature", "Le Grand Film" }, Rows(list).Select(r => r[2]));
+                    var items = Ui.On(list, () => list.Items.Cast<ListViewItem>().Select(i => new { i.Checked, i.SubItems[2].ForeColor }).ToArray());
+                    Assert.Equal(new[] { true, false, false }, items.Select(i => i.Checked));
+                    Assert.Equal(new[] { Color.LightSlateGray, Color.Red }, items.Take(2).Select(i => i.ForeColor));
+                    Assert.Equal(new[] { "Timers", "Delete", "Channel", "Name" }, Ui.On(window, () => new[] { window.Text, Ui.Control<Button>(window, "btnDelete").Text, list.Columns[1].Text, list.Columns[2].Text }));
+
+                    Ui.On(window, () =>
+                    {
+                        list.Items[2].Checked = true;
+                        Ui.Control<Button>(window, "btnDelete").PerformClick();
+                    });
+                    Ui.WaitFor(() => Rows(list).Length == 1);
+                    Assert.Equal(new[] { "Documentaire nature" }, Rows(list).Select(r => r[2]));
+                    var left = run.Receiver.Client.GetTimerList().Result.Timers.Single();
+                    Assert.Equal("Documentaire nature", left.Name);
+
+                    // A timer that the receiver no longer holds keeps its row, and the answer is shown.
+                    run.Receiver.Client.DeleteTimer(left.ServiceReference, left.TimeBegin, left.TimeEnd).Wait();
+                    Ui.On(window, () =>
+                    {
+                        list.Items[0].Checked = true;
+                        Ui.Control<Button>(window, "btnDelete").PerformClick();
+                    });
+                    Assert.Equal("No matching timer found", Ui.Answer("", DialogResult.OK));
+                    Assert.Equal(new[] { "Documentaire nature" }, Rows(list).Select(r => r[2]));
+                }
+                finally
+                {
+                    // A failed step leaves the dialog open, and the guide could not end.
+                    Ui.On(window, () => window.Close());
+                }
             }
         }
 
@@ -66,6 +84,12 @@ namespace ZapDreamBox.Tests
                 Assert.Equal(new Form[] { window }, Ui.OpenForms());
                 Ui.On(window, () => window.Close());
             }
+
+            // A receiver that does not answer: its error is shown.
+            var unreachable = Ui.Show(() => new frmTimer(new DreamBoxCredential { Port = StandIns.FreePort() }, TranslateTool.GetTranslations("English")));
+            Assert.StartsWith("Error", Ui.Answer("Error", DialogResult.OK));
+            Assert.Empty(Rows(Ui.Control<ListView>(unreachable, "listTimers")));
+            Ui.On(unreachable, () => unreachable.Close());
         }
 
         private static T Field<T>(frmNetwork window, string name) where T : Control

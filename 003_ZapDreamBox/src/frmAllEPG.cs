@@ -146,13 +146,13 @@ namespace ZapDreamBox
                 StartWatch();
                 var uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
 
+                // The picture box belongs to the window's thread.
+                await LoadImage(p.XmlTvProgramme);
                 await Task.Run(async () =>
                 {
                     Task<string> category = GetCategory(p.XmlTvProgramme?.category);
                     Task<string> description = GetDescription(p.XmlTvProgramme?.desc);
                     Task<string> credits = GetCredits(p.XmlTvProgramme?.credits);
-
-                    await LoadImage(p.XmlTvProgramme);
 
                     var strBuilder = new StringBuilder();
                     strBuilder.Append(p.XmlTvProgramme?.title);
@@ -836,7 +836,6 @@ namespace ZapDreamBox
 
                     // --- DELETE FILES ---
 
-                    File.Delete(finalFile);
                     File.Delete(tempFile);
                     File.Delete(zipFile);
 
@@ -846,6 +845,8 @@ namespace ZapDreamBox
                     {
                         await client.DownloadFileTaskAsync(new Uri(url), zipFile);
                     }
+                    // The guide in place is kept until a new one has been downloaded.
+                    File.Delete(finalFile);
 
                     // --- UNZIP ---
                     await Log("Extracting zip file...");
@@ -889,8 +890,13 @@ namespace ZapDreamBox
 
         private void frmEPG_FormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = true;
-            quitToolStripMenuItem.PerformClick();
+            // Only the user's close quits through the menu; the end of the program or of Windows
+            // closes the window.
+            if (e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                quitToolStripMenuItem.PerformClick();
+            }
         }
 
         private async void btnAddTimer_Click(object sender, EventArgs e)
@@ -902,23 +908,31 @@ namespace ZapDreamBox
 
                 if (epg?.DreamBoxChannel?.Service?.ServiceReference != null)
                 {
-                    DateTime utc = new DateTime(1970, 1, 1).ToLocalTime();
+                    DateTime utc = new DateTime(1970, 1, 1);
 
                     var business = new BusinessLogic(_dreamBox);
                     var dreamboxEvent = new Event();
                     dreamboxEvent.ServiceReference = epg.DreamBoxChannel.Service.ServiceReference;
                     var minBefore = Convert.ToInt32(combBefore.Text)*60;
                     var minAfter = Convert.ToInt32(combAfter.Text)*60;
-                    dreamboxEvent.Start = ((epg.XmlTvProgramme.StartDate - utc).TotalSeconds - minBefore).ToString();
+                    dreamboxEvent.Start = ((epg.XmlTvProgramme.StartDate.ToUniversalTime() - utc).TotalSeconds - minBefore).ToString();
                     dreamboxEvent.Duration =
                         ((epg.XmlTvProgramme.StopDate - epg.XmlTvProgramme.StartDate).TotalSeconds +
                         (minBefore + minAfter))
                         .ToString();
                     dreamboxEvent.Title = epg.XmlTvProgramme.title;
                     dreamboxEvent.Description = epg.XmlTvProgramme.desc?.Value;
-                    await business.AddTimer(dreamboxEvent, 0, 0);
+                    var result = await business.AddTimer(dreamboxEvent, 0, 0);
 
-                    statusLabel.Text = $"Record Added: {epg.XmlTvProgramme.title}";
+                    // The receiver's answer is shown unless it added the timer.
+                    if (result.IsError || result.State != "True")
+                    {
+                        await Log(result.IsError ? result.Error : result.StateText);
+                    }
+                    else
+                    {
+                        statusLabel.Text = $"Record Added: {epg.XmlTvProgramme.title}";
+                    }
                 }
                 else
                 {
@@ -938,8 +952,10 @@ namespace ZapDreamBox
 
         private void showTimersToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var frm = new frmTimer(_dreamBox, _trans);
-            frm.ShowDialog();
+            using (var frm = new frmTimer(_dreamBox, _trans))
+            {
+                frm.ShowDialog();
+            }
         }
 
         private async Task DisplayTvGrid(tvChannel tvChannel)
@@ -991,8 +1007,8 @@ namespace ZapDreamBox
                             progressBar1.Value = i;
                             progressBar1.Update();
                         }, uiScheduler);
-                    CloseProgressBar();
                 }
+                CloseProgressBar();
                 EndWatch(GetCurrentMethod());
                 await FillListView(list);
             }
@@ -1073,8 +1089,8 @@ namespace ZapDreamBox
             }
 
             _sortOrder = SortOrder.Ascending;
-            ReOrderListView(0, _sortOrder);
             _isPopulating = false;
+            ReOrderListView(0, _sortOrder);
             statusLabel.Text = $"{list?.Count} programs found.";
             EndWatch(GetCurrentMethod());
         }

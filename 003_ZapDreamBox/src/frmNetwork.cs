@@ -75,7 +75,7 @@ namespace ZapDreamBox
         {
             Properties.Settings.Default.IpDreambox = txtIp.Text;
 			// An empty or non-numeric port shows a message and returns before Save, so the dialog
-			// stays open and nothing is written to disk.
+			// stays open, nothing is written to disk and the values taken so far are given back.
 			if (!string.IsNullOrEmpty(txtPortDreamBox.Text) && int.TryParse(txtPortDreamBox.Text, out int port))
 			{
 				Properties.Settings.Default.PortDreamBox = port;
@@ -84,6 +84,7 @@ namespace ZapDreamBox
 			{
 				MessageBox.Show(this, _trans[(int)TranslatedText.IncompleteDreamBoxPort], "Info",
 					MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				Properties.Settings.Default.Reload();
 				return;
 			}
 			Properties.Settings.Default.UserName = txtLogin.Text;
@@ -94,6 +95,7 @@ namespace ZapDreamBox
 			{
 				MessageBox.Show(this, _trans[(int)TranslatedText.IncompleteVlcPath],
 					"Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				Properties.Settings.Default.Reload();
 				return;
 			}
 			Properties.Settings.Default.VlcPath = txtVLCPath.Text;
@@ -114,6 +116,7 @@ namespace ZapDreamBox
 			else
 			{
 				MessageBox.Show(_trans[(int)TranslatedText.IncompletePort]);
+				Properties.Settings.Default.Reload();
 				return;
 			}
 			if (!string.IsNullOrEmpty(txtVlcPortRestreaming.Text) && int.TryParse(txtVlcPortRestreaming.Text, out port))
@@ -123,6 +126,7 @@ namespace ZapDreamBox
 			else
 			{
 				MessageBox.Show(_trans[(int)TranslatedText.VlcRestreamingPortNotCorrect]);
+				Properties.Settings.Default.Reload();
 				return;
 			}
 			Properties.Settings.Default.VideoResize = combResizing.Text;

@@ -36,15 +36,16 @@ namespace ZapDreamBox
             listTimers.Columns[2].Text = _trans[52];
         }
 
-        private async void DeleteTimer(Timer timer)
+        private async Task<SimpleXmlResult> DeleteTimer(Timer timer)
         {
-            await Task.Factory.StartNew(async () =>
+            return await Task.Factory.StartNew(async () =>
             {
                 var result = await new BusinessLogic(_dreamBox).DeleteTimer(timer.ServiceReference, timer.TimeBegin, timer.TimeEnd);
-            });
+                return result;
+            }).Unwrap();
         }
 
-        private async void ListTimer()
+        private async Task ListTimer()
         {
             if (_dreamBox != null)
             {
@@ -58,7 +59,12 @@ namespace ZapDreamBox
                     MessageBox.Show(e.Message);
                 }
 
-                if (timers != null)
+                // A receiver that fails answers with an error and no list.
+                if (timers != null && timers.IsError)
+                {
+                    MessageBox.Show(timers.Error);
+                }
+                else if (timers != null)
                 {
                     foreach (var timer in timers.Timers)
                     {
@@ -99,7 +105,7 @@ namespace ZapDreamBox
             }
         }
 
-        private void btnDelete_Click(object sender, EventArgs e)
+        private async void btnDelete_Click(object sender, EventArgs e)
         {
             btnDelete.Enabled = false;
             this.Cursor = Cursors.WaitCursor;
@@ -110,9 +116,16 @@ namespace ZapDreamBox
                 // index 2 leaves indices 0 and 1 unchanged.
                 for (int i = listTimers.CheckedItems.Count - 1; i > -1; i--)
                 {
-                    var timer = (Timer) listTimers.CheckedItems[i].Tag;
-                    DeleteTimer(timer);
-                    listTimers.CheckedItems[i].Remove();
+                    var item = listTimers.CheckedItems[i];
+                    var timer = (Timer) item.Tag;
+                    // A row stays, and the receiver's answer is shown, unless the receiver deleted it.
+                    var result = await DeleteTimer(timer);
+                    if (result.IsError || result.State != "True")
+                    {
+                        MessageBox.Show(result.IsError ? result.Error : result.StateText);
+                        continue;
+                    }
+                    item.Remove();
                 }
             }
 
@@ -128,7 +141,7 @@ namespace ZapDreamBox
         private async void frmTimer_Load(object sender, EventArgs e)
         {
             await Chrono.MyGoogleAnalytics.SendView("frmTimer_Load");
-            ListTimer();
+            await ListTimer();
 
             if (listTimers.Items.Count > 0)
             {
