@@ -169,6 +169,10 @@ namespace ZapDreamBox.Tests
                 var movies = (await run.Client.GetMovieList()).Movies;
                 Assert.Equal(new[] { "2.00 GB", "5.00 GB" }, movies.Select(m => m.Size));
                 Assert.True(movies[0].DateStart < movies[1].DateStart && movies[1].DateStart < DateTime.Now);
+                using (new Zone("America/New_York"))
+                {
+                    Assert.Equal(movies.Select(m => DateTimeOffset.FromUnixTimeSeconds(long.Parse(m.Time)).LocalDateTime), movies.Select(m => m.DateStart));
+                }
                 Assert.Equal("True", (await run.Client.DeleteMovie(movies[0].ServiceReference)).State);
                 Assert.Equal("Le Film", (await run.Client.GetMovieList()).Movies.Single().Title);
                 Assert.Equal("False", (await run.Client.DeleteMovie(movies[0].ServiceReference)).State);
@@ -221,7 +225,13 @@ namespace ZapDreamBox.Tests
             Assert.Equal("Le Film", ev.Title);
             Assert.Equal("1797280200", ev.Start);
             Assert.Equal("6300", ev.Duration);
-            Assert.Equal(programme.StartDate, ev.DateStart);
+            // West of UTC, local midnight is still the day before in UTC.
+            using (new Zone("America/New_York"))
+            {
+                Assert.Equal(programme.StartDate, ev.DateStart);
+                Assert.Equal(programme.StopDate, ev.DateStop);
+                Assert.Equal(programme.StartDate, new Timer { TimeBegin = ev.Start }.DateStart);
+            }
 
             var channels = new Channels { new Channel { Name = "arte", BouquetName = "Favourites (TV)", Reference = "1:0:1:2137", ProgramTitle = "Documentaire" } };
             var row = channels.ToDataSet.Tables["Data"].Rows[0];

@@ -154,13 +154,12 @@ namespace ZapDreamBoxLibrary
         }
 
         /// <summary>
-        /// The search text is put into the query unencoded, so characters such as '&amp;' or '#'
-        /// change the URL.
+        /// The search text is URL-encoded, so characters such as '&amp;' or '#' are searched for.
         /// </summary>
         public async Task<EventList> Search(string searchInTitle)
         {
             string url = string.Format("{0}://{1}:{2}/web/epgsearch?search={3}", _dreamBox.Scheme, _dreamBox.IPAddress,
-                _dreamBox.Port, searchInTitle);
+                _dreamBox.Port, WebUtility.UrlEncode(searchInTitle));
 
             var rx = await GetPage(url);
 
@@ -194,10 +193,10 @@ namespace ZapDreamBoxLibrary
             string eventId,
             string description = null)
         {
-            // None of these values is URL-encoded. A null description leaves "description=" empty.
+            // The name and description are URL-encoded. A null description leaves "description=" empty.
             string url = String.Format("{0}://{1}:{2}/web/timeradd?sRef={3}&begin={4}&end={5}&name={6}&eit={7}&description={8}",
-                _dreamBox.Scheme, _dreamBox.IPAddress, _dreamBox.Port, reference, begin, end, name, eventId,
-                description);
+                _dreamBox.Scheme, _dreamBox.IPAddress, _dreamBox.Port, reference, begin, end, WebUtility.UrlEncode(name), eventId,
+                WebUtility.UrlEncode(description));
 
             var rx = await GetPage(url);
 
@@ -217,7 +216,7 @@ namespace ZapDreamBoxLibrary
         public async Task<SimpleXmlResult> SendMessage(string message, EnumMessageType type, int timeout)
         {
             string url = String.Format("{0}://{1}:{2}/web/message?text={3}&type={4}&timeout={5}",
-                _dreamBox.Scheme, _dreamBox.IPAddress, _dreamBox.Port, message, (int) type, timeout);
+                _dreamBox.Scheme, _dreamBox.IPAddress, _dreamBox.Port, WebUtility.UrlEncode(message), (int) type, timeout);
 
             var rx = await GetPage(url);
 
@@ -251,12 +250,9 @@ namespace ZapDreamBoxLibrary
                 {
                     webClient.Credentials = new NetworkCredential(_dreamBox.Login, _dreamBox.Password);
                     var bytes = await webClient.DownloadDataTaskAsync(url);
-                    using (var ms = new MemoryStream(bytes))
-                    {
-                        // Bitmap keeps reading its source stream, so disposing the MemoryStream
-                        // here can leave the returned image unusable for some formats.
-                        img = new Bitmap(ms);
-                    }
+                    // Bitmap keeps reading its source stream, so the MemoryStream stays open as
+                    // long as the returned image.
+                    img = new Bitmap(new MemoryStream(bytes));
                 }
             }
             catch 
@@ -270,10 +266,7 @@ namespace ZapDreamBoxLibrary
                     using (WebClient webClient = new WebClient())
                     {
                         webClient.Credentials = new NetworkCredential(_dreamBox.Login, _dreamBox.Password);
-                        using (var ms = new MemoryStream(webClient.DownloadData(url)))
-                        {
-                            img = new Bitmap(ms);
-                        }
+                        img = new Bitmap(new MemoryStream(webClient.DownloadData(url)));
                     }
                 }
                 catch (Exception ex)
@@ -619,7 +612,8 @@ namespace ZapDreamBoxLibrary
                     ch = s[i];
                     // remove any characters outside the valid UTF-8 range as well as all control characters
                     // except tabs and new lines
-                    if ((ch == 0x9 /*== '\t'*/ || ch == 0xA /*== '\n'*/ || ch == 0xD /*== '\r'*/ || (ch >= 0x20 && ch <= 0xD7FF) || (ch >= 0xE000 && ch <= 0xFFFD) || (ch >= 0x10000 && ch <= 0x10FFFF)))
+                    // characters above 0xFFFF come as a surrogate pair, kept whole
+                    if ((ch == 0x9 /*== '\t'*/ || ch == 0xA /*== '\n'*/ || ch == 0xD /*== '\r'*/ || (ch >= 0x20 && ch <= 0xD7FF) || (ch >= 0xE000 && ch <= 0xFFFD) || char.IsSurrogatePair(s, i) || (i > 0 && char.IsSurrogatePair(s, i - 1))))
                     {
                         sb.Append(ch);
                     }
@@ -754,8 +748,9 @@ namespace ZapDreamBoxLibrary
     {
         /// <summary>
         /// Waits on a pool thread for up to duration milliseconds. If the task does not finish in
-        /// time, it returns default(T) and leaves the original task running. A faulted task
-        /// rethrows as an AggregateException from Result.
+        /// time, it returns default(T) and leaves the original task running; a result that comes
+        /// later is disposed, as nobody reads it. A faulted task rethrows as an AggregateException
+        /// from Result.
         /// </summary>
         public static Task<T> WithTimeout<T>(this Task<T> task, int duration)
         {
@@ -765,6 +760,7 @@ namespace ZapDreamBoxLibrary
                 {
                     return task.Result;
                 }
+                task.ContinueWith(late => (late.Result as IDisposable)?.Dispose(), TaskContinuationOptions.OnlyOnRanToCompletion);
                 return default(T);
             });
         }

@@ -65,19 +65,15 @@ namespace ZapDreamBoxLibrary
 
 
         /// <summary>
-        /// The 1970 base takes the hour of local midnight after ToLocalTime. That conversion treats
-        /// the Unspecified date as UTC, so the hour equals the local UTC offset (0 at UTC, 1 at
-        /// UTC+1). Adding the epoch seconds then gives local time, and the result depends on
-        /// today's offset, not on the event's date.
+        /// The epoch seconds, counted from 1970 in UTC, as local time with the offset of the
+        /// event's own date.
         /// </summary>
         public DateTime DateStart
         {
             get
             {
-                var dtDebut = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
-                dtDebut = dtDebut.ToLocalTime();
-                dtDebut = new DateTime(1970, 1, 1, dtDebut.Hour, 0, 0);
-                return dtDebut.AddSeconds(Convert.ToDouble(Start));
+                var dtDebut = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                return dtDebut.AddSeconds(Convert.ToDouble(Start)).ToLocalTime();
             }
         }
 

@@ -107,16 +107,14 @@ namespace ZapDreamBoxLibrary
         }
 
         /// <summary>
-        /// Same local-offset shift as Event.DateStart: the base hour is the current UTC offset.
+        /// Local time of the epoch seconds, as Event.DateStart.
         /// </summary>
         public DateTime DateStart
         {
             get
             {
-                var dtDebut = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
-                dtDebut = dtDebut.ToLocalTime();
-                dtDebut = new DateTime(1970, 1, 1, dtDebut.Hour, 0, 0);
-                return dtDebut.AddSeconds(Convert.ToDouble(Time));
+                var dtDebut = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                return dtDebut.AddSeconds(Convert.ToDouble(Time)).ToLocalTime();
             }
         }
     }

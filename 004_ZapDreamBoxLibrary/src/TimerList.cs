@@ -119,16 +119,14 @@ namespace ZapDreamBoxLibrary
         public string ToggleDisabledImg { get; set; }
 
         /// <summary>
-        /// Same local-offset shift as Event.DateStart. Throws if TimeBegin is not numeric.
+        /// Local time of the epoch seconds, as Event.DateStart. Throws if TimeBegin is not numeric.
         /// </summary>
         public DateTime DateStart
         {
             get
             {
-                var dtDebut = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
-                dtDebut = dtDebut.ToLocalTime();
-                dtDebut = new DateTime(1970, 1, 1, dtDebut.Hour, 0, 0);
-                return dtDebut.AddSeconds(Convert.ToDouble(TimeBegin));
+                var dtDebut = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+                return dtDebut.AddSeconds(Convert.ToDouble(TimeBegin)).ToLocalTime();
             }
         }
 

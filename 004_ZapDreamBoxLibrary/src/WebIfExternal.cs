@@ -8,10 +8,9 @@ namespace ZapDreamBoxLibrary
     public class WebIfExternal {
 
         /// <summary>
-        /// Entries are read from e2enigmaversion elements, not from an element named after the
-        /// add-ons.
+        /// One e2webifexternal element per add-on.
         /// </summary>
-        [System.Xml.Serialization.XmlElementAttribute("e2enigmaversion")]
+        [System.Xml.Serialization.XmlElementAttribute("e2webifexternal")]
         public List<WebifExternal> WebifExternals { get; set; }
 
         public string Error { get; set; }

@@ -19,8 +19,8 @@ namespace ZapDreamBox
         private static Logger _log = LogManager.GetCurrentClassLogger();
 
         /// <summary>
-        /// Shared by every call and never reset here, so after five failures in the process
-        /// lifetime later calls stop retrying at once.
+        /// Shared by every call, and reset by a page that is read whole, so five failures in a
+        /// row stop the retries.
         /// </summary>
         static int _countRetry;
 
@@ -53,6 +53,8 @@ namespace ZapDreamBox
                             {
                                 strContentRetour = objReader.ReadToEnd();
                             }
+                            if (strContentRetour.IndexOf("could not be initialized") == -1)
+                                _countRetry = 0;
                         }
                     }
                 }
@@ -139,10 +141,10 @@ namespace ZapDreamBox
                 for (var i = 0; i < chars.Length; i++)
                 {
                     c = chars[i];
-                    // A char is 16 bits, so the 0x10000 to 0x10FFFF test never matches, and
-                    // surrogate halves (0xD800 to 0xDFFF) are dropped.
+                    // A char is 16 bits: a character from 0x10000 to 0x10FFFF is a surrogate pair,
+                    // kept whole, and a lone surrogate half (0xD800 to 0xDFFF) is dropped.
                     if (c == 0x9 || c == 0xA || c == 0xD || (c >= 0x20 && c <= 0xD7FF) ||
-                        (c >= 0xE000 && c <= 0xFFFD) || (c >= 0x10000 && c <= 0x10FFFF))
+                        (c >= 0xE000 && c <= 0xFFFD) || char.IsSurrogatePair(s, i) || (i > 0 && char.IsSurrogatePair(s, i - 1)))
                     {
                         res.Append(c);
                     }
