@@ -13,8 +13,8 @@ namespace GuideTv
     {
         #region Declarations
         /// <summary>
-        /// Static and never reset, so the retry budget is shared across every call in the process;
-        /// once it reaches 5, later failures are no longer retried.
+        /// Static, and reset by a page that is read whole; once five failures in a row have built
+        /// up, later failures are no longer retried.
         /// </summary>
         private static Int32 _countRetry = 0; 
         #endregion
@@ -46,6 +46,7 @@ namespace GuideTv
                             {
                                 result = rdr.ReadToEnd();
                             }
+                            _countRetry = 0;
                         }
                     }
                 }
@@ -84,8 +85,9 @@ namespace GuideTv
                 }
                 catch (Exception ex)
                 {
-                    // Non-web errors are only logged, and an empty string is returned.
+                    // Non-web errors are logged and handed on to the caller, which reports them.
                     Console.WriteLine(url + " - " + ex.Message);
+                    throw;
                 }
                 // Retries by recursing; the shared counter limits the depth.
                 if (retry && _countRetry < 5)
