@@ -23,7 +23,7 @@ namespace SoftUpdate
         private bool auto;
         private bool error;
         private readonly string softName = Settings.Default.SoftName;
-        private readonly string execName = Settings.Default.ExecutableFileName;
+        private readonly string execName = GetPathInStartupFolder(Settings.Default.ExecutableFileName);
         private readonly string procNames = Settings.Default.ProcessName;
 
         private IContainer components;
@@ -72,7 +72,7 @@ namespace SoftUpdate
                 string versionString = client.GetVersionString(this.softName);
                 if (num != -1)
                 {
-                    Version version2 = new Version(FileVersionInfo.GetVersionInfo(GetPathInStartupFolder(this.execName)).ProductVersion);
+                    Version version2 = new Version(FileVersionInfo.GetVersionInfo(this.execName).ProductVersion);
                     if (new Version(versionString) > version2)
                     {
                         DialogResult result = this.auto ? DialogResult.Yes : MessageBox.Show(this, "A new version is available on Web!\nVersion: " + versionString + "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
@@ -177,9 +177,9 @@ namespace SoftUpdate
                 }
             }
 
-            if (File.Exists(GetPathInStartupFolder(this.execName)))
+            if (File.Exists(this.execName))
             {
-                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(GetPathInStartupFolder(this.execName));
+                FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(this.execName);
                 if (versionInfo.ProductVersion == null)
                 {
                     this.DownloadFiles();

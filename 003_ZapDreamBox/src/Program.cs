@@ -32,8 +32,9 @@ namespace ZapDreamBox
             {
                 var versions = new WebServiceVersion.WebServiceVersionSoapClient();
                 var version = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).ProductVersion;
-                if (new Version(versions.GetVersionString("ZapDreamBox")) > new Version(version) &&
-                    MessageBox.Show("A new version is available on Web!\nVersion: " + versions.GetVersionString("ZapDreamBox") +
+                var available = versions.GetVersionString("ZapDreamBox");
+                if (new Version(available) > new Version(version) &&
+                    MessageBox.Show("A new version is available on Web!\nVersion: " + available +
                         "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
                 {
                     Process.Start(new ProcessStartInfo(Path.Combine(Application.StartupPath, "SoftUpdate.exe"), "/force") { WorkingDirectory = Application.StartupPath });
