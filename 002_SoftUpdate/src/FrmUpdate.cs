@@ -40,7 +40,7 @@ namespace SoftUpdate
                 if (((args[0].ToLower() == "/snooze") || (args[0].ToLower() == "/force")))
                 {
                     this.auto = true;
-                    Thread.Sleep(0x1388);
+                    Thread.Sleep(5000);
                 }
             }
             this.delegatePrint += this.frmUpdate_delegatePrint;
@@ -61,22 +61,22 @@ namespace SoftUpdate
 
         private bool CheckNewVersion()
         {
-            bool flag = false;
+            bool newVersion = false;
             try
             {
                 // Under Mono a WCF call made while the window's synchronization context is
                 // current now and then never returns.
                 SynchronizationContext.SetSynchronizationContext(null);
                 WebServiceVersionSoapClient client = new WebServiceVersionSoapClient();
-                int num = client.GetVersion(this.softName);
+                int version = client.GetVersion(this.softName);
                 string versionString = client.GetVersionString(this.softName);
-                if (num != -1)
+                if (version != -1)
                 {
-                    Version version2 = new Version(FileVersionInfo.GetVersionInfo(this.execName).ProductVersion);
-                    if (new Version(versionString) > version2)
+                    Version installedVersion = new Version(FileVersionInfo.GetVersionInfo(this.execName).ProductVersion);
+                    if (new Version(versionString) > installedVersion)
                     {
                         DialogResult result = this.auto ? DialogResult.Yes : MessageBox.Show(this, "A new version is available on Web!\nVersion: " + versionString + "\nWould you like to update it?", "New Version", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button2);
-                        flag = true;
+                        newVersion = true;
                         if (result == DialogResult.Yes)
                         {
                             this.DownloadFiles();
@@ -87,10 +87,10 @@ namespace SoftUpdate
             catch (Exception exception)
             {
                 // A failure once the update has begun keeps the half-updated program from starting.
-                this.error = flag;
+                this.error = newVersion;
                 this.AddImmediateMessage(exception.Message);
             }
-            return flag;
+            return newVersion;
         }
 
         private void DownloadFiles()
@@ -159,11 +159,11 @@ namespace SoftUpdate
             {
                 procList.Add(this.procNames);
             }
-            foreach (string str in procList)
+            foreach (string procName in procList)
             {
                 foreach (Process process in runningProcesses)
                 {
-                    if (string.Compare(process.ProcessName.ToLower(), str.ToLower()) == 0)
+                    if (string.Compare(process.ProcessName.ToLower(), procName.ToLower()) == 0)
                     {
                         processRunning = true;
                         break;
@@ -171,7 +171,7 @@ namespace SoftUpdate
                 }
                 if (processRunning)
                 {
-                    MessageBox.Show(str + " RUNS!\nClose it before do an update!", "Update error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(procName + " RUNS!\nClose it before do an update!", "Update error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     Application.Exit();
                     return;
                 }
@@ -200,11 +200,11 @@ namespace SoftUpdate
                 {
                     try
                     {
-                        using (Process process2 = new Process())
+                        using (Process program = new Process())
                         {
                             ProcessStartInfo info = new ProcessStartInfo(Path.Combine(Application.StartupPath, this.execName));
-                            process2.StartInfo = info;
-                            process2.Start(); 
+                            program.StartInfo = info;
+                            program.Start(); 
                         }
                         Application.Exit();
                     }
@@ -218,10 +218,8 @@ namespace SoftUpdate
 
         public static ListViewItem AddMessage(string Message)
         {
-            ListViewItem xItem;
-            ListViewItem item = new ListViewItem();
-            item.Text = Message;
-            xItem = item;
+            ListViewItem xItem = new ListViewItem();
+            xItem.Text = Message;
             return xItem;
         }
 
@@ -236,9 +234,9 @@ namespace SoftUpdate
         {
             ListViewItem xItem = AddMessage("");
             listView1.Items.Add(xItem);
-            int num = 0;
-            Stream stream = null;
-            Stream stream2 = null;
+            int totalBytes = 0;
+            Stream responseStream = null;
+            Stream fileStream = null;
             WebResponse response = null;
             try
             {
@@ -246,26 +244,26 @@ namespace SoftUpdate
                 response = request.GetResponse();
                 if (response != null)
                 {
-                    stream = response.GetResponseStream();
-                    stream2 = File.Create(GetPathInStartupFolder(localFilename));
-                    byte[] buffer = new byte[0x400];
+                    responseStream = response.GetResponseStream();
+                    fileStream = File.Create(GetPathInStartupFolder(localFilename));
+                    byte[] buffer = new byte[1024];
 
                     int count;
                     do
                     {
-                        count = stream.Read(buffer, 0, buffer.Length);
-                        stream2.Write(buffer, 0, count);
-                        num += count;
-                        delegatePrint.Invoke(xItem, localFilename + " - " + Convert.ToString(num / 0x400) + "Kb");
+                        count = responseStream.Read(buffer, 0, buffer.Length);
+                        fileStream.Write(buffer, 0, count);
+                        totalBytes += count;
+                        delegatePrint.Invoke(xItem, localFilename + " - " + Convert.ToString(totalBytes / 1024) + "Kb");
                     }
                     while (count > 0);
 
-                    delegatePrint.Invoke(xItem, localFilename + " - " + Convert.ToString(num / 0x400) + "Kb");
+                    delegatePrint.Invoke(xItem, localFilename + " - " + Convert.ToString(totalBytes / 1024) + "Kb");
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                this.AddImmediateMessage(exception2.Message);
+                this.AddImmediateMessage(exception.Message);
                 this.error = true;
             }
             finally
@@ -274,16 +272,16 @@ namespace SoftUpdate
                 {
                     response.Close();
                 }
-                if (stream != null)
+                if (responseStream != null)
                 {
-                    stream.Close();
+                    responseStream.Close();
                 }
-                if (stream2 != null)
+                if (fileStream != null)
                 {
-                    stream2.Close();
+                    fileStream.Close();
                 }
             }
-            return num;
+            return totalBytes;
         }
 
         private static string GetPathInStartupFolder(string relativePath)
