@@ -15,9 +15,9 @@ namespace ZapDreamBox
 
             // Runs after InitializeComponent so the stored settings replace the designer's default
             // texts.
-            txtIp.Text = txtIp.Text = Properties.Settings.Default.IpDreambox;
-            txtLogin.Text = txtLogin.Text = Properties.Settings.Default.UserName;
-            txtPassword.Text = txtPassword.Text = Properties.Settings.Default.Password;
+            txtIp.Text = Properties.Settings.Default.IpDreambox;
+            txtLogin.Text = Properties.Settings.Default.UserName;
+            txtPassword.Text = Properties.Settings.Default.Password;
             // Any stored value other than "https", including an empty one, shows as HTTP.
             if (Properties.Settings.Default.Scheme == "https")
             {
