@@ -329,11 +329,11 @@ namespace ZapDreamBox
 
         private async Task<List<GuideTvChannelReference>> SaveMatchingChannelBetweenDreamboxAndXmlTv()
         {
-            List<GuideTvChannelReference> test = new List<GuideTvChannelReference>();
+            List<GuideTvChannelReference> channelReferences = new List<GuideTvChannelReference>();
             if (_channels != null && _xmlTv != null)
             {
                 var uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
-                var referenceChannels = await Task.Factory.StartNew(() =>
+                channelReferences = await Task.Factory.StartNew(() =>
                 {
                     var unknowChannel = GetUnknowChannels();
 
@@ -388,12 +388,9 @@ namespace ZapDreamBox
                     _channelReferences = LoadReferenceChannel();
                     return loadedChannelReferences;
                 }, CancellationToken.None, TaskCreationOptions.None, uiScheduler);
-
-
-                test = referenceChannels;
             }
 
-            return test;
+            return channelReferences;
         }
 
         private void SaveReferenceChannel(List<GuideTvChannelReference> channels)
@@ -823,7 +820,7 @@ namespace ZapDreamBox
             ResetControls();
 
             var uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
-            var str = await Task.Factory.StartNew(async () =>
+            var download = await Task.Factory.StartNew(async () =>
             {
                 try
                 {
@@ -882,7 +879,7 @@ namespace ZapDreamBox
                 return false;
             }, CancellationToken.None, TaskCreationOptions.None, uiScheduler);
 
-            var res = await str;
+            var res = await download;
 
             EndWatch(GetCurrentMethod());
             return res;
@@ -908,14 +905,14 @@ namespace ZapDreamBox
 
                 if (epg?.DreamBoxChannel?.Service?.ServiceReference != null)
                 {
-                    DateTime utc = new DateTime(1970, 1, 1);
+                    DateTime epoch = new DateTime(1970, 1, 1);
 
                     var business = new BusinessLogic(_dreamBox);
                     var dreamboxEvent = new Event();
                     dreamboxEvent.ServiceReference = epg.DreamBoxChannel.Service.ServiceReference;
                     var minBefore = Convert.ToInt32(combBefore.Text)*60;
                     var minAfter = Convert.ToInt32(combAfter.Text)*60;
-                    dreamboxEvent.Start = ((epg.XmlTvProgramme.StartDate.ToUniversalTime() - utc).TotalSeconds - minBefore).ToString();
+                    dreamboxEvent.Start = ((epg.XmlTvProgramme.StartDate.ToUniversalTime() - epoch).TotalSeconds - minBefore).ToString();
                     dreamboxEvent.Duration =
                         ((epg.XmlTvProgramme.StopDate - epg.XmlTvProgramme.StartDate).TotalSeconds +
                         (minBefore + minAfter))
@@ -1174,14 +1171,14 @@ namespace ZapDreamBox
         {
             if (_isPopulating == false)
             {
-                var lvwColumnSorter2 = new ListViewColumnSorter
+                var columnSorter = new ListViewColumnSorter
                 {
                     SortColumn = columnIndex,
                     Order = sortOrder
                 };
 
-                _sortOrder = lvwColumnSorter2.Order;
-                listEPG.ListViewItemSorter = lvwColumnSorter2;
+                _sortOrder = columnSorter.Order;
+                listEPG.ListViewItemSorter = columnSorter;
                 listEPG.ArrangeIcons(ListViewAlignment.Top);
                 listEPG.AutoResizeColumn(3, ColumnHeaderAutoResizeStyle.ColumnContent);
             }
@@ -1289,9 +1286,9 @@ namespace ZapDreamBox
                 var epg = (MyChannelMergeXmlTv) listEPG.SelectedItems[0].Tag;
                 try
                 {
-                    Process firefoxProc = new Process();
-                    firefoxProc.StartInfo = new ProcessStartInfo("http://www.allocine.fr/recherche/?q=" + HttpUtility.UrlEncode(epg.XmlTvProgramme.title));
-                    firefoxProc.Start();
+                    Process browserProc = new Process();
+                    browserProc.StartInfo = new ProcessStartInfo("http://www.allocine.fr/recherche/?q=" + HttpUtility.UrlEncode(epg.XmlTvProgramme.title));
+                    browserProc.Start();
                 }
                 catch (Exception ex)
                 {
@@ -1307,9 +1304,9 @@ namespace ZapDreamBox
                 var epg = (MyChannelMergeXmlTv)listEPG.SelectedItems[0].Tag;
                 try
                 {
-                    Process firefoxProc = new Process();
-                    firefoxProc.StartInfo = new ProcessStartInfo("http://www.imdb.com/find?s=all&q=" + HttpUtility.UrlEncode(epg.XmlTvProgramme.title));
-                    firefoxProc.Start();
+                    Process browserProc = new Process();
+                    browserProc.StartInfo = new ProcessStartInfo("http://www.imdb.com/find?s=all&q=" + HttpUtility.UrlEncode(epg.XmlTvProgramme.title));
+                    browserProc.Start();
                 }
                 catch (Exception ex)
                 {
@@ -1328,16 +1325,16 @@ namespace ZapDreamBox
                 {
                     while (sr.Peek() != -1)
                     {
-                        string test = sr.ReadLine();
-                        if (test != null && !String.IsNullOrEmpty(test.Trim()))
+                        string line = sr.ReadLine();
+                        if (line != null && !String.IsNullOrEmpty(line.Trim()))
                         {
-                            string[] words = test.Split(new[] {";"}, StringSplitOptions.RemoveEmptyEntries);
+                            string[] words = line.Split(new[] {";"}, StringSplitOptions.RemoveEmptyEntries);
                             if (words.Length == 2)
                             {
-                                UnknowChannel eChecklist = new UnknowChannel();
-                                eChecklist.DreamBoxChannel = words[0];
-                                eChecklist.XmlTvChannel = words[1];
-                                list.Add(eChecklist);
+                                UnknowChannel unknowChannel = new UnknowChannel();
+                                unknowChannel.DreamBoxChannel = words[0];
+                                unknowChannel.XmlTvChannel = words[1];
+                                list.Add(unknowChannel);
                             }
                         }
                     }

@@ -40,8 +40,7 @@ namespace ZapDreamBox
         {
             return await Task.Factory.StartNew(async () =>
             {
-                var result = await new BusinessLogic(_dreamBox).DeleteTimer(timer.ServiceReference, timer.TimeBegin, timer.TimeEnd);
-                return result;
+                return await new BusinessLogic(_dreamBox).DeleteTimer(timer.ServiceReference, timer.TimeBegin, timer.TimeEnd);
             }).Unwrap();
         }
 
@@ -83,17 +82,17 @@ namespace ZapDreamBox
                         // the user unchecks them.
                         if (timer.State == "3")
                         {
-                            foreach (ListViewItem.ListViewSubItem listViewItem in item.SubItems)
+                            foreach (ListViewItem.ListViewSubItem subItem in item.SubItems)
                             {
-                                listViewItem.ForeColor = System.Drawing.Color.LightSlateGray;
+                                subItem.ForeColor = System.Drawing.Color.LightSlateGray;
                             }
                             item.Checked = true;
                         }
                         else if (timer.State == "2")
                         {
-                            foreach (ListViewItem.ListViewSubItem listViewItem in item.SubItems)
+                            foreach (ListViewItem.ListViewSubItem subItem in item.SubItems)
                             {
-                                listViewItem.ForeColor = System.Drawing.Color.Red;
+                                subItem.ForeColor = System.Drawing.Color.Red;
                             }
                             // State "2" rows are shown red, with text 53 appended to the date
                             // column.
