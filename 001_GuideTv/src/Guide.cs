@@ -64,7 +64,6 @@ namespace GuideTv
                     // list has no rows, null is returned.
                     if (tempDataSet == null)
                     {
-                        tempDataSet = new DataSet();
                         tempDataSet = datatemp.Clone();
                     }
                     // Each channel's rows arrive already sorted by Start, but the merged table is
@@ -114,7 +113,7 @@ namespace GuideTv
                     for (Int32 days = -1; days < 9; days++)
                     {
                         DateTime current = DateTime.Now;
-                        DateTime end2 = DateTime.MinValue;
+                        DateTime endTime = DateTime.MinValue;
                         
                         // Midnight of today, so each programme time can be added as an offset to
                         // this day.
@@ -172,15 +171,15 @@ namespace GuideTv
                                         // example, 23:30-01:00 gives a duration of 5400 seconds.
                                         if (currentStart.Hour > currentEnd.Hour)
                                         {
-                                            end2 = currentDate.AddDays(1).AddMinutes(currentEnd.Hour * 60).AddMinutes(currentEnd.Minute);
+                                            endTime = currentDate.AddDays(1).AddMinutes(currentEnd.Hour * 60).AddMinutes(currentEnd.Minute);
                                         }
                                         else
                                         {
-                                            end2 = currentDate.AddMinutes(currentEnd.Hour * 60).AddMinutes(currentEnd.Minute);
+                                            endTime = currentDate.AddMinutes(currentEnd.Hour * 60).AddMinutes(currentEnd.Minute);
                                         }
-                                        end = end2.ToString("yyyy/MM/dd HH:mm");
+                                        end = endTime.ToString("yyyy/MM/dd HH:mm");
 
-                                        TimeSpan time = TimeSpan.FromTicks((end2.Ticks - startTime.Ticks));
+                                        TimeSpan time = TimeSpan.FromTicks((endTime.Ticks - startTime.Ticks));
                                         duration = time.TotalSeconds;
                                     }
                                 }
@@ -221,7 +220,7 @@ namespace GuideTv
                                     url = @"http://telepoche.guidetele.com"+resultTime.Groups[1].Value;
                                 }
                                 // Keeps only programmes whose computed end has not yet passed.
-                                if (DateTime.Now.CompareTo(end2) <= 0)
+                                if (DateTime.Now.CompareTo(endTime) <= 0)
                                 {
                                     // Start strings already added for this channel are skipped,
                                     // which removes the duplicates that appear where consecutive
@@ -249,8 +248,7 @@ namespace GuideTv
                     }
                 }
             }
-            DataSet result = new DataSet();
-            result = _dataOutput.Clone();
+            DataSet result = _dataOutput.Clone();
             // The strings are in "yyyy/MM/dd HH:mm" form, so sorting them as text also sorts them
             // in time order.
             foreach (DataRow dr in _dataOutput.Tables[0].Select("", "Start"))

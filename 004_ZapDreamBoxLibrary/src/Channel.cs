@@ -48,12 +48,12 @@ namespace ZapDreamBoxLibrary
                 ds.Tables.Add(data);
                 foreach (var ch in this)
                 {
-                    var data1 = ds.Tables[0].NewRow();
-                    data1[0] = ch.Name;
-                    data1[1] = ch.BouquetName;
-                    data1[2] = ch.Reference;
-                    data1[3] = ch.ProgramTitle;
-                    ds.Tables[0].Rows.Add(data1);
+                    var row = ds.Tables[0].NewRow();
+                    row[0] = ch.Name;
+                    row[1] = ch.BouquetName;
+                    row[2] = ch.Reference;
+                    row[3] = ch.ProgramTitle;
+                    ds.Tables[0].Rows.Add(row);
                 }
                 return ds;
             }
